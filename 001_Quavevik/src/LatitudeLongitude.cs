@@ -156,7 +156,7 @@ namespace Quavevik
             switch (coordSystem)
             {
                 #region "Decimal Degree"
-                case CoordinateSystem.csDecimalDegree:
+                case CoordinateSystem.LatitudeLongitudeDecimalDegree:
                     {
                         temp = string.Format("{0:0.00000}", Math.Abs(this.latitude)) + DEGREE_SIGN + " " + latSign + ", ";
                         temp += string.Format("{0:0.00000}", Math.Abs(this.longitude)) + DEGREE_SIGN + " " + lonSign;
@@ -164,7 +164,7 @@ namespace Quavevik
                     }
                 #endregion
                 #region "Decimal Minutes"
-                case CoordinateSystem.csDegreeDecimalMinutes:
+                case CoordinateSystem.LatitudeLongitudeDecimalMinute:
                     {
                         int deg = (int)Math.Truncate(this.latitude);
                         double min = (latitude - deg) * 60;
@@ -179,7 +179,7 @@ namespace Quavevik
                     }
                 #endregion
                 #region "Degrees Minutes and Seconds"
-                case CoordinateSystem.csDegreeMinutesSeconds:
+                case CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
                     {
                         int deg = (int)Math.Truncate(this.latitude);
                         int min = (int)Math.Truncate((latitude - deg) * 60);
@@ -263,14 +263,14 @@ namespace Quavevik
             switch (coordSystem)
             {
                 #region "Decimal Degree"
-                case CoordinateSystem.csDecimalDegree:
+                case CoordinateSystem.LatitudeLongitudeDecimalDegree:
                     {
                         temp = string.Format("{0:0.00000}", Math.Abs(this.latitude)) + DEGREE_SIGN + " " + latSign;
                         break;
                     }
                 #endregion
                 #region "Decimal Minutes"
-                case CoordinateSystem.csDegreeDecimalMinutes:
+                case CoordinateSystem.LatitudeLongitudeDecimalMinute:
                     {
                         int deg = (int)Math.Truncate(this.latitude);
                         double min = (latitude - deg) * 60;
@@ -281,7 +281,7 @@ namespace Quavevik
                     }
                 #endregion
                 #region "Degrees Minutes and Seconds"
-                case CoordinateSystem.csDegreeMinutesSeconds:
+                case CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
                     {
                         int deg = (int)Math.Truncate(this.latitude);
                         int min = (int)Math.Truncate((latitude - deg) * 60);
@@ -325,14 +325,14 @@ namespace Quavevik
             switch (coordSystem)
             {
                 #region "Decimal Degree"
-                case CoordinateSystem.csDecimalDegree:
+                case CoordinateSystem.LatitudeLongitudeDecimalDegree:
                     {
                         temp = string.Format("{0:0.00000}", Math.Abs(this.longitude)) + DEGREE_SIGN + " " + lonSign;
                         break;
                     }
                 #endregion
                 #region "Decimal Minutes"
-                case CoordinateSystem.csDegreeDecimalMinutes:
+                case CoordinateSystem.LatitudeLongitudeDecimalMinute:
                     {
                         int deg = (int)Math.Truncate(this.longitude);
                         double min = (longitude - deg) * 60;
@@ -343,7 +343,7 @@ namespace Quavevik
                     }
                 #endregion
                 #region "Degrees Minutes and Seconds"
-                case CoordinateSystem.csDegreeMinutesSeconds:
+                case CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
                     {
                         int deg = (int)Math.Truncate(this.longitude);
                         int min = (int)Math.Truncate((longitude - deg) * 60);

@@ -100,6 +100,7 @@ namespace TalvoRio
 
         private bool viewListViewTileNodes;
         private string fileName;
+        private Timer autoSaveTimer;
         
         /// <summary>
         /// Read by InitializeComponent when the tile list is docked. The field initializer has
@@ -191,7 +192,7 @@ namespace TalvoRio
             else
             {
                 // Without loaded chart data, coordinates are not shown in any system.
-                chartPanel.CoordSystem = CoordinateSystem.NONE;
+                chartPanel.CoordSystem = CoordinateSystem.None;
             }
             showChartToolStripMenuItem.Checked = true;
             toolStripButtonShowChart.Checked = true;
@@ -257,7 +258,7 @@ namespace TalvoRio
                         {
                             // The chart image becomes a transparent bitmap with the tile's pixel
                             // size, so only the tiles are visible over the background.
-                            Bitmap bitmapClear = tile.OriginalImage;
+                            Bitmap bitmapClear = new Bitmap(tile.OriginalImage);
                             using (Graphics graphClear = Graphics.FromImage(
                                 bitmapClear))
                             {
@@ -667,7 +668,7 @@ namespace TalvoRio
                     }
                     else
                     {
-                        chartPanel.CoordSystem = CoordinateSystem.NONE;
+                        chartPanel.CoordSystem = CoordinateSystem.None;
                     }
                 }
             }
@@ -1029,8 +1030,7 @@ namespace TalvoRio
             markerToDelete = chartPanel.getMarkerFromCoord(currWorldPosition);
             if (e.Button == MouseButtons.Right && markerToDelete != null)
             {
-                contextMenuStripMarker.Show(this.PointToScreen(
-                    new Point((int)currWorldPosition.X,(int)currWorldPosition.Y+24)));
+                contextMenuStripMarker.Show(chartPanel, e.Location);
             }
             isMouseDown = true;
         }
@@ -2175,6 +2175,8 @@ namespace TalvoRio
             chartPanel.HandleColour = settings.HandleColour;
             chartPanel.HandleTextColour = settings.HandleTextColour;
             chartPanel.BackColor = settings.ChartBackgroundColour;
+            chartPanel.MarkerTextColour = settings.MarkerTextColour;
+            chartPanel.FontSize = (float)settings.FontSize;
             chartPanel.Camera.ZoomIncrement = (float)settings.ZoomIncrement;
 
             toolStripButtonCoordinates.Checked = chartPanel.ViewCoordInput;
@@ -2193,6 +2195,12 @@ namespace TalvoRio
 
             tilesSelectedList = new List<int>();
             UpdateTileButtons();
+
+            // Every five minutes the project is saved to its file, or to temp.tprj.
+            autoSaveTimer = new Timer(components);
+            autoSaveTimer.Interval = 5 * 60 * 1000;
+            autoSaveTimer.Tick += (sender, e) => autoSaveProject_Click();
+            autoSaveTimer.Start();
         }
 
         /// <summary>
@@ -2207,33 +2215,33 @@ namespace TalvoRio
 
             switch ((int)chartPanel.CoordSystem)
             {
-                case (int)CoordinateSystem.DDD:
+                case (int)CoordinateSystem.LatitudeLongitudeDecimalDegree:
                     double lat = 0;
                     double lon = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeDecimalDegree(
-                        item.SubItems[2].Text, ref lat);
+                        item.SubItems[2].Text, out lat);
                     LatitudeLongitude.StringToLatitudeOrLongitudeDecimalDegree(
-                        item.SubItems[3].Text, ref lon);
+                        item.SubItems[3].Text, out lon);
                     tileCoord = new Coordinates(new LatitudeLongitude(lat, lon));
                     break;
 
-                case (int)CoordinateSystem.DMM:
+                case (int)CoordinateSystem.LatitudeLongitudeDecimalMinute:
                     double lat2 = 0;
                     double lon2 = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeMinutesDecimalDegree(
-                        item.SubItems[2].Text, ref lat2);
+                        item.SubItems[2].Text, out lat2);
                     LatitudeLongitude.StringToLatitudeOrLongitudeMinutesDecimalDegree(
-                        item.SubItems[3].Text, ref lon2);
+                        item.SubItems[3].Text, out lon2);
                     tileCoord = new Coordinates(new LatitudeLongitude(lat2, lon2));
                     break;
 
-                case (int)CoordinateSystem.DMS:
+                case (int)CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
                     double lat3 = 0;
                     double lon3 = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds(
-                        item.SubItems[2].Text, ref lat3);
+                        item.SubItems[2].Text, out lat3);
                     LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds(
-                        item.SubItems[3].Text, ref lon3);
+                        item.SubItems[3].Text, out lon3);
                     tileCoord = new Coordinates(new LatitudeLongitude(lat3, lon3));
                     break;
 
@@ -2241,8 +2249,8 @@ namespace TalvoRio
                     double east = 0;
                     double north = 0;
 
-                    Quavevik.UTM.StringToEastingOrNorthing(item.SubItems[2].Text, ref east);
-                    Quavevik.UTM.StringToEastingOrNorthing(item.SubItems[3].Text, ref north);
+                    Quavevik.UTM.StringToEastingOrNorthing(item.SubItems[2].Text, out east);
+                    Quavevik.UTM.StringToEastingOrNorthing(item.SubItems[3].Text, out north);
 
                     tileCoord = new Coordinates(new UTM(east, north,
                         chartPanel.ChartData.ChartPointOfOrigin.UTMCoord.Zone));
