@@ -67,10 +67,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the action while every other form that opens (message boxes, dialogs) is closed
-        /// with the given answer. Returns the titles of the forms closed.
+        /// Runs the action while every other form that opens (message boxes, dialogs) is first
+        /// handed to fill, then answered: OK presses its accept button, other answers close it.
+        /// Returns the titles of the forms answered.
         /// </summary>
-        public static List<string> AnsweringDialogs(DialogResult answer, Action action)
+        public static List<string> AnsweringDialogs(DialogResult answer, Action action, Action<Form> fill = null)
         {
             List<string> titles = new List<string>();
             HashSet<Form> before = new HashSet<Form>();
@@ -88,8 +89,20 @@ namespace Tests
                         if (!before.Contains(form) && form.Visible && form.Modal)
                         {
                             titles.Add(form.Text);
-                            form.DialogResult = answer;
-                            form.Close();
+                            before.Add(form);
+                            if (fill != null)
+                            {
+                                fill(form);
+                            }
+                            if (answer == DialogResult.OK && form.AcceptButton is Control && ((Control)form.AcceptButton).Enabled)
+                            {
+                                form.AcceptButton.PerformClick();
+                            }
+                            else
+                            {
+                                form.DialogResult = answer;
+                                form.Close();
+                            }
                         }
                     }
                 };

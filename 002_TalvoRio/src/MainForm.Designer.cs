@@ -310,6 +310,7 @@ namespace TalvoRio
             this.toolStripMenuSeparator10,
             this.mouseCoordinatesToolStripMenuItem,
             this.coordinateSystemToolStripMenuItem,
+            this.tileListToolStripMenuItem,
             this.showChartToolStripMenuItem});
             this.toolStripMenuItemView.Name = "toolStripMenuItemView";
             this.toolStripMenuItemView.Size = new System.Drawing.Size(44, 20);
@@ -652,6 +653,7 @@ namespace TalvoRio
             this.toolStripSeparator4,
             this.toolStripButtonCoordinates,
             this.toolStripButtonCoordinateSystem,
+            this.toolStripButtonTileList,
             this.toolStripButtonShowChart});
             this.toolStrip.Location = new System.Drawing.Point(0, 24);
             this.toolStrip.Name = "toolStrip";

@@ -242,6 +242,8 @@ namespace TalvoRio
 
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
+            // Enter on a focused swatch would open its colour dialog, so OK starts focused.
+            this.ActiveControl = this.buttonOK;
             this.ClientSize = new Size(264, 235);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

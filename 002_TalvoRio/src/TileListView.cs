@@ -196,32 +196,56 @@ namespace TalvoRio
         }
 
         /// <summary>
-        /// Suppresses ItemChecked while the rows are rebuilt or removed.
-        /// </summary>
-        protected override void OnItemChecked(ItemCheckedEventArgs e)
-        {
-            if (!this.updating)
-            {
-                base.OnItemChecked(e);
-            }
-        }
-
-        /// <summary>
-        /// A double click on a row toggles its check box in the native list and in Mono. A change
-        /// made with the left button down away from the check box is such a toggle; it is undone
-        /// so that double clicking a cell to edit it does not hide or show the tile.
+        /// Refuses a check change made by a double click away from the check box, which the
+        /// native list and Mono turn into a toggle: double clicking a cell to edit it must not
+        /// hide or show the tile.
         /// </summary>
         protected override void OnItemCheck(ItemCheckEventArgs e)
         {
-            if (!this.updating && (Control.MouseButtons & MouseButtons.Left) != 0)
+            if (!this.updating && this.IsStrayToggle())
             {
-                ListViewHitTestInfo hit = this.HitTest(this.PointToClient(Control.MousePosition));
-                if (hit.Location != ListViewHitTestLocations.StateImage)
-                {
-                    e.NewValue = e.CurrentValue;
-                }
+                e.NewValue = e.CurrentValue;
             }
             base.OnItemCheck(e);
+        }
+
+        /// <summary>
+        /// Suppresses ItemChecked while the rows are rebuilt or removed, and undoes a stray toggle
+        /// that was made anyway (Mono ignores the refused ItemCheck).
+        /// </summary>
+        protected override void OnItemChecked(ItemCheckedEventArgs e)
+        {
+            if (this.updating)
+            {
+                return;
+            }
+            if (this.IsStrayToggle())
+            {
+                this.updating = true;
+                try
+                {
+                    e.Item.Checked = !e.Item.Checked;
+                }
+                finally
+                {
+                    this.updating = false;
+                }
+                return;
+            }
+            base.OnItemChecked(e);
+        }
+
+        /// <summary>
+        /// True when the left button is down and the pointer is not over a check box.
+        /// </summary>
+        private bool IsStrayToggle()
+        {
+            if ((Control.MouseButtons & MouseButtons.Left) == 0)
+            {
+                return false;
+            }
+            ListViewHitTestInfo hit = this.HitTest(this.PointToClient(Control.MousePosition));
+            return hit.Location != ListViewHitTestLocations.StateImage;
         }
 
         /// <summary>
