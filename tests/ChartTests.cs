@@ -168,6 +168,7 @@ namespace Tests
 
             this.OpenBlankChart("2000", "1000");
             Coordinates origin = this.panel.ChartData.ChartPointOfOrigin;
+            this.panel.DrawSelectionBand = true;
             this.panel.SelectionBand = new RectangleF((float)origin.UTMCoord.Easting + 100, (float)origin.UTMCoord.Northing - 600, 400, 200);
             this.panel.SaveBitmap(bitmap);
             double pixel = 2000.0 / this.panel.ChartImage.Width;

@@ -75,18 +75,22 @@ namespace Tests
         {
             List<string> titles = new List<string>();
             HashSet<Form> before = new HashSet<Form>();
+            Dictionary<Form, int> ticks = new Dictionary<Form, int>();
             foreach (Form form in Application.OpenForms)
             {
                 before.Add(form);
             }
             using (Timer timer = new Timer())
             {
-                timer.Interval = 100;
+                timer.Interval = 50;
                 timer.Tick += (sender, e) =>
                 {
                     foreach (Form form in new List<Form>(ListOpenForms()))
                     {
-                        if (!before.Contains(form) && form.Visible && form.Modal)
+                        // A dialog is answered on the fifth tick it is seen: Mono's file dialog
+                        // hangs when it is closed while it still reads the folder.
+                        if (!before.Contains(form) && form.Visible && form.Modal
+                            && (ticks[form] = ticks.ContainsKey(form) ? ticks[form] + 1 : 1) >= 5)
                         {
                             titles.Add(form.Text);
                             before.Add(form);

@@ -90,7 +90,7 @@ namespace TalvoRio
         public ChartData ChartData
         {
             get { return this.chartData; }
-            set { this.chartData = value; }
+            set { this.chartData = value; this.Invalidate(); }
         }
 
         public Image ChartImage
@@ -544,15 +544,20 @@ namespace TalvoRio
             float y = (float)(this.chartData.ChartPointOfOrigin.UTMCoord.Northing - relativeToY);
             float width = (float)this.chartData.ChartRealSize.ChartWidth;
             float height = (float)this.chartData.ChartRealSize.ChartHeight;
-            PointF[] destPara = { new PointF(x, y), new PointF(x + width, y), new PointF(x, y - height) };
             using (ImageAttributes attributes = new ImageAttributes())
             {
                 if (this.backgroundTransparent)
                 {
                     attributes.SetColorKey(this.transparentColor, this.transparentColor);
                 }
-                gfx.DrawImage(this.chartImage, destPara, new RectangleF(0, 0, this.chartImage.Width, this.chartImage.Height),
-                    GraphicsUnit.Pixel, attributes);
+                // Mono's GDI+ ignores the world transform when drawing to destination points, so
+                // the image's pixel rectangle is drawn under a transform onto the world rectangle.
+                GraphicsState state = gfx.Save();
+                gfx.TranslateTransform(x, y);
+                gfx.ScaleTransform(width / this.chartImage.Width, -height / this.chartImage.Height);
+                gfx.DrawImage(this.chartImage, new Rectangle(0, 0, this.chartImage.Width, this.chartImage.Height),
+                    0, 0, this.chartImage.Width, this.chartImage.Height, GraphicsUnit.Pixel, attributes);
+                gfx.Restore(state);
             }
         }
 
@@ -954,7 +959,8 @@ namespace TalvoRio
                 return;
             }
             double left, top, width, height;
-            if (this.selectionBand.Width > 0 && this.selectionBand.Height > 0)
+            // A band left behind when another tool was chosen is hidden, so it is not drawn.
+            if (this.drawSelectionBand && this.selectionBand.Width > 0 && this.selectionBand.Height > 0)
             {
                 left = this.selectionBand.Left;
                 top = this.selectionBand.Bottom;

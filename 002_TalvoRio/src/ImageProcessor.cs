@@ -26,8 +26,11 @@ namespace TalvoRio {
 
                 using (Graphics graphics = Graphics.FromImage(output)) {
                     graphics.InterpolationMode = interpolation;
+                    // The scale is a transform, as libgdiplus does not stretch a rectangle that
+                    // keeps one side of the source.
+                    graphics.ScaleTransform((float)newSize.Width / input.Width, (float)newSize.Height / input.Height);
 
-                    Rectangle rect = new Rectangle(0, 0, newSize.Width, newSize.Height);
+                    Rectangle rect = new Rectangle(0, 0, input.Width, input.Height);
                     ImageAttributes add = new ImageAttributes();
                     add.SetColorKey(transparentColor, transparentColor);
 

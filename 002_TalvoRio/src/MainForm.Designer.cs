@@ -616,7 +616,7 @@ namespace TalvoRio
             // 
             // openTileFileDialog
             // 
-            this.openTileFileDialog.Filter = "Image File|*.bmp; *.tif; *.tiff";
+            this.openTileFileDialog.Filter = "Image File|*.bmp; *.tif; *.tiff; *.jpg; *.jpeg; *.png";
             this.openTileFileDialog.Multiselect = true;
             
             // 

@@ -270,7 +270,7 @@ namespace TalvoRio
                             // negative, as in north-up world files. A 2000 by 1500 image at 0.5
                             // and -0.5 gives 1000 by 750 world units.
                             chartPanel.ChartData = new Quavevik.ChartData(
-                                tile.WorldFilePath,
+                                tile.OriginalImagePath,
                                 tile.OriginalWorldCoordinates,
                                 new ChartDimension(
                                     tile.OriginalImage.Width * tile.XScale,
@@ -314,7 +314,7 @@ namespace TalvoRio
                         {
                             // A tile without a world file is placed at screen point 100,100 and
                             // scaled to 50 by 50 world units. A 1000-pixel-wide image gets an
-                            // XScale of 0.05.
+                            // XScale of 0.05. YScale is negative, north up as in a world file.
                             if (tile.OriginalWorldCoordinates == null)
                             {
                                     tile.WorkingCoordinates =
@@ -323,9 +323,12 @@ namespace TalvoRio
                                         100, 100));
                                     tile.XScale = 50 / (double)
                                          tile.WorkingImageSize.Width;
-                                    tile.YScale = 50 / (double)
+                                    tile.YScale = -50 / (double)
                                          tile.WorkingImageSize.Height;
-                                    tile.ResizeTile(50, 50);
+                                    tile.ResizeTile(50, -50);
+                                    // This place is its original, which Reset and Reload use.
+                                    tile.OriginalWorldCoordinates =
+                                        new Coordinates(tile.WorkingCoordinates);
                                     MessageBox.Show("Selected tile does not have a valid World File.\n\nPlease position and scale manually.");
                                  
                             }
@@ -384,7 +387,7 @@ namespace TalvoRio
                         chartPanel.ChartImage =
                             addChartDialog.ChartFile.OriginalImage;
                         chartPanel.ChartData = new ChartData(
-                            addChartDialog.ChartFile.WorldFilePath,
+                            addChartDialog.ChartFile.OriginalImagePath,
                             addChartDialog.ChartFile.OriginalWorldCoordinates,
                             new ChartDimension(
                             addChartDialog.ChartFile.OriginalImage.Width
@@ -814,10 +817,15 @@ namespace TalvoRio
                         if (tile.OriginalWorldCoordinates == null)
                         {
                             // A file without a world file gets the world point at the centre of
-                            // the panel as its original coordinate.
+                            // the panel as its original coordinate, and keeps the scale it was
+                            // given by hand.
                             tile.OriginalWorldCoordinates =
                                chartPanel.convertMouseToCoordinate(
                                    chartPanel.Width / 2.0, chartPanel.Height / 2.0);
+                            tile.XScale = oldtile.XScale;
+                            tile.YScale = oldtile.YScale;
+                            // Setting the angle again rebuilds the handles for that scale.
+                            tile.AngleOfRotation = 0;
                         }
 
                         tile.WorkingCoordinates = new Coordinates(

@@ -28,7 +28,7 @@ namespace TalvoRio
         /// Used both to write dates and to parse them with TryParseExact, so writers and readers
         /// stay in step only while they share this one constant.
         /// </summary>
-        const string DATE_FORMAT = "dd/mm/yyyy hh:mm:ss";
+        const string DATE_FORMAT = "dd/MM/yyyy HH:mm:ss";
 
         // The markerID, i.e. the name
         private string markerID;
@@ -248,11 +248,12 @@ namespace TalvoRio
             {
                 // Alpha is always 255 here; the fourth pair of digits is not used for alpha.
                 int ai = 255;
-                int ad = int.Parse(d, System.Globalization.NumberStyles.HexNumber);
-                int ac = int.Parse(c, System.Globalization.NumberStyles.HexNumber);
+                // The pairs are R, G, B and A, the order ColorToHexString writes.
+                int aa = int.Parse(a, System.Globalization.NumberStyles.HexNumber);
                 int ab = int.Parse(b, System.Globalization.NumberStyles.HexNumber);
+                int ac = int.Parse(c, System.Globalization.NumberStyles.HexNumber);
 
-                cresult = Color.FromArgb(ai, ad, ac, ab);
+                cresult = Color.FromArgb(ai, aa, ab, ac);
             }
             catch
             {
@@ -500,7 +501,7 @@ namespace TalvoRio
             xmlWriter.WriteStartElement("Point");
             // KML lists longitude before latitude, with altitude 0; ToString uses the current
             // culture, so a comma decimal separator would break the list.
-            xmlWriter.WriteElementString("coordinates", this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString() + ", " + this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString() + ",0");
+            xmlWriter.WriteElementString("coordinates", this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString() + "," + this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString() + ",0");
             xmlWriter.WriteEndElement();
             xmlWriter.WriteEndElement();
         }

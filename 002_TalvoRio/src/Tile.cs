@@ -557,8 +557,12 @@ namespace TalvoRio
             {
                 Bitmap bmp = new Bitmap(img.Width, img.Height, PixelFormat.Format32bppArgb);
                 // The source DPI is copied because DrawImageUnscaled still draws by physical size.
-                // With a different DPI the image would be drawn at a different pixel size.
-                bmp.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                // With a different DPI the image would be drawn at a different pixel size. A file
+                // that gives no DPI (read as 0) keeps the new bitmap's own.
+                if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+                {
+                    bmp.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                }
                 using (Graphics gfx = Graphics.FromImage(bmp))
                 {
                     gfx.DrawImageUnscaled(img, 0, 0);
@@ -942,9 +946,10 @@ namespace TalvoRio
             Monitor.Enter(OriginalImage);
             try
             {
-                // The resample is skipped when the size already matches and an image exists. A
-                // changed TransparentColor alone therefore does not rebuild WorkingImage.
-                if ((OriginalImage.Width != WorkingImageSize.Width) || (OriginalImage.Height != WorkingImageSize.Height) || WorkingImage == null)
+                // The resample is skipped when the size already matches and an image of that size
+                // exists. A changed TransparentColor alone therefore does not rebuild WorkingImage.
+                if ((OriginalImage.Width != WorkingImageSize.Width) || (OriginalImage.Height != WorkingImageSize.Height) || WorkingImage == null
+                    || WorkingImage.Size != WorkingImageSize)
                 {
                     // The resample is passed TransparentColor, so any border it fills takes the
                     // key colour, not black, and stays out of hit tests and rendering.
@@ -1576,25 +1581,30 @@ namespace TalvoRio
 
                 return;
 
+            // A tile without a scale has no world size: nothing to draw, and no scale to apply.
+            SizeF worldSize = GetWorldSize();
+            if (worldSize.Width == 0 || worldSize.Height == 0)
+            {
+                return;
+            }
+
             GraphicsState gfxStateRotation = gfx.Save();		// Store rotation state
 
-            SizeF worldSize = GetWorldSize();
             gfx.TranslateTransform(worldSize.Width / 2, worldSize.Height / 2);
             gfx.RotateTransform(AngleOfRotation);
-            PointF[] destPara = new PointF[3];
-            // The three points are the top-left, top-right and bottom-left destination corners.
-            // With a negative height the image is mirrored vertically to match the world axis.
-            destPara[0] = new PointF((-worldSize.Width) / 2, (-worldSize.Height) / 2);
-            destPara[1] = new PointF((worldSize.Width) / 2, (-worldSize.Height) / 2);
-            destPara[2] = new PointF((-worldSize.Width) / 2, (worldSize.Height) / 2);
-            RectangleF srcRect = new RectangleF(0, 0, image.Width, image.Height);
+            // A source pixel is scaled to its world size and the image centred on the tile centre.
+            // With a negative height the image is mirrored vertically to match the world axis. A
+            // rectangle is drawn, not a point array: libgdiplus ignores the transform for points.
+            gfx.ScaleTransform(worldSize.Width / image.Width, worldSize.Height / image.Height);
+            gfx.TranslateTransform(-image.Width / 2f, -image.Height / 2f);
+            Rectangle destRect = new Rectangle(0, 0, image.Width, image.Height);
             System.Drawing.Imaging.ColorMatrix imageColorMatrix = new System.Drawing.Imaging.ColorMatrix();
             // Opacity runs from 0 to 100 and is scaled onto the alpha multiplier in [0, 1].
             imageColorMatrix.Matrix33 = Opacity / 100;
 
             System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
             imageAttributes.SetColorMatrix(imageColorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
-            gfx.DrawImage(image, destPara, srcRect, GraphicsUnit.Pixel, imageAttributes);
+            gfx.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imageAttributes);
             gfx.Restore(gfxStateRotation);
         }
 
