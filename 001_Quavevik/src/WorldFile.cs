@@ -244,23 +244,18 @@ namespace Quavevik
                 if (count < values.Length)
                     return;
 
+                Coordinates upperLeft = new Coordinates(new UTM(values[4], values[5], zone));
                 this.xScale = values[0];
                 this.ySkew = values[1];
                 this.xSkew = values[2];
                 this.yScale = values[3];
                 this.xCoordUpperLeftPixel = values[4];
                 this.yCoordUpperLeftPixel = values[5];
-                this.originalWorldCoordinates = new Coordinates(new UTM(this.xCoordUpperLeftPixel, this.yCoordUpperLeftPixel, zone));
+                this.originalWorldCoordinates = upperLeft;
             }
             catch (Exception)
             {
-                this.xScale = 0;
-                this.xSkew = 0;
-                this.ySkew = 0;
-                this.yScale = 0;
-                this.xCoordUpperLeftPixel = 0;
-                this.yCoordUpperLeftPixel = 0;
-                this.originalWorldCoordinates = null;
+                // Nothing was set: the scales stay 0 and the coordinates null.
             }
         }
 
