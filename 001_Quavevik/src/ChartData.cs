@@ -151,9 +151,7 @@ namespace Quavevik
             }
             catch (Exception)
             {
-                this.chartPointOfOrigin = null;
-                this.chartRealSize = null;
-                this.chartDataLoaded = false;
+                // Nothing past the bitmap path was set: the chart stays not loaded.
             }
         }
         #endregion

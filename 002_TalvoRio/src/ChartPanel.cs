@@ -760,9 +760,9 @@ namespace TalvoRio
         /// </summary>
         public Tile getTileByHitTest(PointD worldPoint, int size, bool testHandles)
         {
-            foreach (Tile tile in this.tileList)
+            foreach (Tile tile in this.visibleTiles())
             {
-                if (tile.WorkingCoordinates != null && tile.hitTestValidPixels(worldPoint, size, testHandles))
+                if (tile.hitTestValidPixels(worldPoint, size, testHandles))
                 {
                     return tile;
                 }
