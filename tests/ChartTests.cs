@@ -22,6 +22,7 @@ namespace Tests
         private readonly string folder = TestSupport.NewFolder();
         private readonly MainForm form;
         private readonly ChartPanel panel;
+        private Color previewCorner;
 
         public ChartTests()
         {
@@ -61,7 +62,7 @@ namespace Tests
             TestSupport.Call(this.form, "toolStripMenuItemChart_Click", item, EventArgs.Empty);
         }
 
-        private List<string> OpenBlankChart(string width, string height, string eastingAfter = null)
+        private List<string> OpenBlankChart(string width, string height, string eastingAfter = null, string bandAfter = null)
         {
             return TestSupport.AnsweringDialogs(DialogResult.OK, () => TestSupport.Call(this.form, "toolStripMenuItemOpenChart_Click", null, null), dialog =>
             {
@@ -70,10 +71,15 @@ namespace Tests
                     TestSupport.Field<TextBox>(dialog, "textBoxChartWidth").Text = width;
                     TestSupport.Field<TextBox>(dialog, "textBoxChartHeight").Text = height;
                     TestSupport.Call(dialog, "buttonBlankChart_Click", null, null);
+                    this.previewCorner = ((Bitmap)TestSupport.Field<PictureBox>(dialog, "pictureBoxChart").Image).GetPixel(0, 0);
+                    CoordinateInput origin = TestSupport.Field<CoordinateInput>(dialog, "coordinateInputChart");
                     if (eastingAfter != null)
                     {
-                        CoordinateInput origin = TestSupport.Field<CoordinateInput>(dialog, "coordinateInputChart");
                         TestSupport.Field<TextBox>(origin, "textBoxEasting").Text = eastingAfter;
+                    }
+                    if (bandAfter != null)
+                    {
+                        TestSupport.Field<ComboBox>(origin, "comboBoxParallel").SelectedItem = bandAfter;
                     }
                 }
             });
@@ -105,8 +111,12 @@ namespace Tests
         [Fact]
         public void BlankChartIsMadeFromTheTypedSizeAndInvalidInputIsRefused()
         {
-            this.OpenBlankChart("2000", "1000");
+            // The band picked in the list after the boxes are filled is taken; the white blank
+            // shows in the preview.
+            this.OpenBlankChart("2000", "1000", null, "U");
             Assert.True(this.panel.ChartData.ChartDataLoaded);
+            Assert.Equal("30U", this.panel.ChartData.ChartPointOfOrigin.UTMCoord.Zone.ToString());
+            Assert.Equal(Color.White.ToArgb(), this.previewCorner.ToArgb());
             Assert.Equal(2000, this.panel.ChartData.ChartRealSize.ChartWidth, 6);
             Assert.Equal(1000, this.panel.ChartData.ChartRealSize.ChartHeight, 6);
             Assert.True(TestSupport.Field<ToolStripButton>(this.form, "toolStripButtonZoomIn").Enabled);
@@ -210,6 +220,14 @@ namespace Tests
             TestSupport.Call(this.form, "toolStripMenuItemCoordinateSystem_Click", null, null);
             Assert.False(box.Visible || chooser.Visible);
             Assert.False(new TalvoRio.Properties.Settings().ViewCoordinate);
+            Assert.False(TestSupport.Field<ToolStripButton>(this.form, "toolStripButtonCoordinates").Checked);
+
+            // View > Tile List hides the list, and its menu check and button follow.
+            TestSupport.Call(this.form, "toolStripMenuItemTileList_Click", null, null);
+            TestSupport.Call(this.form, "toolStripMenuItemView_DropDownOpening", null, null);
+            Assert.False(TestSupport.Field<TileListView>(this.form, "listViewTileNodes").Visible);
+            Assert.False(TestSupport.Field<ToolStripMenuItem>(this.form, "tileListToolStripMenuItem").Checked);
+            Assert.False(TestSupport.Field<ToolStripButton>(this.form, "toolStripButtonTileList").Checked);
 
             this.OpenBlankChart("2000", "1000");
             TestSupport.Call(this.form, "toolStripMenuItemShowChart_Click", null, null);

@@ -80,6 +80,7 @@ namespace Tests
             Assert.Equal("30V", this.panel.MarkerList[2].OriginalWorldCoordinates.UTMCoord.Zone.ToString());
             Assert.Equal(56.0, this.panel.MarkerList[3].OriginalWorldCoordinates.LatitudeLongitude.Latitude, 9);
             Assert.True(this.panel.ShowMarker && TestSupport.Field<ToolStripButton>(this.form, "toolStripButtonMoveMarker").Enabled);
+            Assert.True(TestSupport.Field<ToolStripMenuItem>(this.form, "toolStripMenuItemShowMarker").Checked);
             Assert.True(this.panel.MarkerList[0].ShowComment() && !this.panel.MarkerList[1].ShowComment());
 
             this.panel.addMarker(CSV.Split('\n')[0], "m.txt");

@@ -146,33 +146,36 @@ namespace Tests
         [Fact]
         public void OrderMovesDeleteAndReset()
         {
+            // The selection follows the moved tile, so each move takes tile c again.
             this.AddThreeTiles();
             this.Select(2);
             TestSupport.Call(this.form, "toolStripButtonUp_Click", null, null);
             Assert.Equal("acb", this.Order());
-            this.Select(0);
-            TestSupport.Call(this.form, "toolStripButtonDown_Click", null, null);
+            TestSupport.Call(this.form, "moveTileUpToolStripMenuItem_Click", null, null);
             Assert.Equal("cab", this.Order());
-            this.Select(2);
+            TestSupport.Call(this.form, "moveTileDownToolStripMenuItem_Click", null, null);
+            Assert.Equal("acb", this.Order());
             TestSupport.Call(this.form, "toolStripMenuItemBringTileToFront_Click", null, null);
-            Assert.Equal("bca", this.Order());
-            this.Select(0);
-            TestSupport.Call(this.form, "sendTileToBackToolStripMenuItem_Click", null, null);
             Assert.Equal("cab", this.Order());
+            TestSupport.Call(this.form, "toolStripButtonDown_Click", null, null);
+            Assert.Equal("acb", this.Order());
+            TestSupport.Call(this.form, "sendTileToBackToolStripMenuItem_Click", null, null);
+            Assert.Equal("abc", this.Order());
+            Assert.Equal(2, this.list.SelectedIndices[0]);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { this.panel.TileList[0].Index, this.panel.TileList[1].Index, this.panel.TileList[2].Index });
 
-            Tile tile = this.panel.TileList[1];
+            Tile tile = this.panel.TileList[0];
             tile.CentreOnPoint(new PointD(400000, 6000000));
             tile.AngleOfRotation = 90;
             tile.ResizeTile(5, -5);
-            this.Select(1);
+            this.Select(0);
             TestSupport.Call(this.form, "toolStripButtonResetSelectedTile_Click", null, null);
             Assert.Equal(500000, tile.WorkingCoordinates.UTMCoord.Easting, 6);
             Assert.Equal(0f, tile.AngleOfRotation);
             Assert.Equal(new Size(40, 20), tile.WorkingImage.Size);
 
             Assert.Contains("Delete Selected Tiles", TestSupport.AnsweringDialogs(DialogResult.Yes, () => TestSupport.Call(this.form, "toolStripButtonDelete_Click", null, null)));
-            Assert.Equal("cb", this.Order());
+            Assert.Equal("bc", this.Order());
             Assert.Equal(2, this.list.Items.Count);
         }
 

@@ -416,12 +416,10 @@ namespace TalvoRio
                     picture = new Bitmap(chartFile.OriginalImage);
                 }
 
-                if (null != picture)
+                if (null != picture && backgroundTransparent)
                 {
-                    // With the option off, only pixels equal to Color.Transparent are keyed out,
-                    // so the chart's own colours stay opaque.
-                    Color c = backgroundTransparent ? chartFile.TransparentColor : Color.Transparent;
-                    picture.MakeTransparent(c);
+                    // With the option off nothing is keyed out, so the chart shows as it is.
+                    picture.MakeTransparent(chartFile.TransparentColor);
                 }
 
                 pictureBoxChart.Image = picture;

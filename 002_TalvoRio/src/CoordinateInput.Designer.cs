@@ -178,6 +178,7 @@ namespace TalvoRio
             this.comboBoxParallel.Name = "comboBoxParallel";
             this.comboBoxParallel.Size = new System.Drawing.Size(34, 21);
             this.comboBoxParallel.TabIndex = 3;
+            this.comboBoxParallel.SelectedIndexChanged += new System.EventHandler(this.textBox_TextChanged);
             // 
             // labelLongitudeSecondSymbol
             // 

@@ -698,8 +698,6 @@ namespace TalvoRio
                         isValid &= byte.TryParse(textBoxZoneMeridian.Text, out zone);
                         // Text[0] is the band letter picked in the list. The Length check covers
                         // the case of no selection, when a DropDownList combo shows empty text.
-                        // The combo has no TextChanged wiring, so a new band is read only when one
-                        // of the text boxes changes or populateInvalidData calls this handler.
                         if (isValid && comboBoxParallel.Text.Length > 0)
                             coordinates = new Coordinates(new UTM(easting, northing, new UTMZone(zone, comboBoxParallel.Text[0])));
                         break;

@@ -488,6 +488,7 @@ namespace TalvoRio
         private void toolStripMenuItemMouseCoordinates_Click(object sender, EventArgs e)
         {
             chartPanel.ViewCoordInput = !chartPanel.ViewCoordInput;
+            toolStripButtonCoordinates.Checked = chartPanel.ViewCoordInput;
             settings.ViewCoordinate = chartPanel.ViewCoordInput;
             settings.Save();
         }
@@ -517,6 +518,8 @@ namespace TalvoRio
             // pinned.
             bAutoHideTileList = !bAutoHideTileList;
             mainDocker.SetAutoHide(tileListDockableInfo, bAutoHideTileList);
+            ViewListViewTileNodes = !bAutoHideTileList;
+            toolStripButtonTileList.Checked = ViewListViewTileNodes;
             
         }
 
@@ -711,6 +714,7 @@ namespace TalvoRio
                         toolStripButtonMoveMarker.Enabled = true;
                         toolStripMenuItemExportMarker.Enabled = true;
                         toolStripMenuItemShowMarker.Enabled = true;
+                        toolStripMenuItemShowMarker.Checked = true;
                         toolStripMenuItemMoveMarker.Enabled = true;
                         toolStripMenuItemDeleteAllMarkers.Enabled = true;
                         chartPanel.ShowMarker = true;
@@ -723,6 +727,7 @@ namespace TalvoRio
                         toolStripButtonMoveMarker.Enabled = false;
                         toolStripMenuItemExportMarker.Enabled = false;
                         toolStripMenuItemShowMarker.Enabled = false;
+                        toolStripMenuItemShowMarker.Checked = false;
                         toolStripMenuItemMoveMarker.Enabled = false;
                         toolStripMenuItemDeleteAllMarkers.Enabled = false;
                         chartPanel.ShowMarker = false;

@@ -80,15 +80,17 @@ namespace TalvoRio
         /// <summary>
         /// Rebuilds one row per tile, in TileList order. Rebuilding raises no ItemChecked event.
         /// </summary>
-        /// <param name="keepSelection">True to select again the row indices selected before</param>
+        /// <param name="keepSelection">True to select again the tiles selected before, wherever
+        /// they now stand; a row whose tile is gone (a reloaded tile) keeps its row index</param>
         public void updateListView(bool keepSelection)
         {
             List<int> selected = new List<int>();
             if (keepSelection)
             {
-                foreach (int i in this.SelectedIndices)
+                foreach (ListViewItem item in this.SelectedItems)
                 {
-                    selected.Add(i);
+                    int moved = this.chartPanel.TileList.IndexOf(item.Tag as Tile);
+                    selected.Add(moved >= 0 ? moved : item.Index);
                 }
             }
 
@@ -123,6 +125,7 @@ namespace TalvoRio
                         second,
                         tile.AngleOfRotation.ToString("0.0"),
                         tile.Opacity.ToString("0.#") + " %" });
+                    item.Tag = tile;
                     this.Items.Add(item);
                     item.Checked = tile.ShowTile;
                 }
