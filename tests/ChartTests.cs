@@ -26,7 +26,7 @@ namespace Tests
 
         public ChartTests()
         {
-            TalvoRio.Properties.Settings.Default.Reset();
+            TestSupport.ResetSettings();
             this.form = new MainForm();
             this.form.Show();
             Application.DoEvents();

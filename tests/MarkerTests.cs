@@ -29,7 +29,7 @@ namespace Tests
 
         public MarkerTests()
         {
-            TalvoRio.Properties.Settings.Default.Reset();
+            TestSupport.ResetSettings();
             this.form = this.NewForm();
             this.panel = TestSupport.Field<ChartPanel>(this.form, "chartPanel");
         }

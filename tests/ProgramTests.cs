@@ -11,7 +11,7 @@ namespace Tests
         [Fact]
         public void MainFormStartsWithTheDefaultSettingsAndCloses()
         {
-            TalvoRio.Properties.Settings.Default.Reset();
+            TestSupport.ResetSettings();
             using (MainForm form = new MainForm())
             {
                 form.Show();

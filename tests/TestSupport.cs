@@ -31,6 +31,16 @@ namespace Tests
             return target.GetType().GetMethod(name, ANY).Invoke(target, arguments);
         }
 
+        /// <summary>
+        /// Puts the program's settings back to their defaults. Mono resets only the values already
+        /// read in this process, so one is read first.
+        /// </summary>
+        public static void ResetSettings()
+        {
+            TalvoRio.Properties.Settings.Default.CoordSystem.ToString();
+            TalvoRio.Properties.Settings.Default.Reset();
+        }
+
         public static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "talvorio-" + Guid.NewGuid().ToString("N"));

@@ -22,7 +22,7 @@ namespace Tests
 
         public TileTests()
         {
-            TalvoRio.Properties.Settings.Default.Reset();
+            TestSupport.ResetSettings();
             this.form = new MainForm();
             this.form.Show();
             Application.DoEvents();
