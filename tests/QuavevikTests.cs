@@ -214,6 +214,14 @@ namespace Tests
             LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds(ll.LongitudeToString(CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond), out lon);
             Assert.InRange(lat - ll.Latitude, -0.05 / 3600, 0.05 / 3600);
             Assert.InRange(lon - ll.Longitude, -0.05 / 3600, 0.05 / 3600);
+            // No space after the degree sign, and a minus sign in place of the letter.
+            LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds("-33" + LatitudeLongitude.DEGREE_SIGN + "55 12.3", out lat);
+            Assert.InRange(lat - ll.Latitude, -0.05 / 3600, 0.05 / 3600);
+            // A part left out counts as 0.
+            LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds("-33 30", out lat);
+            Assert.Equal(-33.5, lat, 9);
+            LatitudeLongitude.StringToLatitudeOrLongitudeMinutesDecimalDegree("", out lat);
+            Assert.Equal(0, lat);
 
             UTM utm = new UTM(627106.4987, 4484124.4321, new UTMZone(18, 'T'));
             double east, north;

@@ -127,6 +127,12 @@ namespace Tests
             PointF before = tile.GetWorldCentre();
             TestSupport.Call(this.form, "parseTileData", row, 3);
             Assert.InRange(tile.GetWorldCentre().X - before.X, -0.05, 0.05);
+            // Typed with no spaces, or with a minus sign for the south, it reads the same.
+            row.SubItems[2].Text = "-" + row.SubItems[2].Text.Replace(" S", "");
+            row.SubItems[3].Text = row.SubItems[3].Text.Replace(" ", "");
+            TestSupport.Call(this.form, "parseTileData", row, 2);
+            Assert.InRange(tile.GetWorldCentre().X - before.X, -0.05, 0.05);
+            Assert.InRange(tile.GetWorldCentre().Y - before.Y, -0.05, 0.05);
 
             row.SubItems[4].Text = "45";
             TestSupport.Call(this.form, "parseTileData", row, 4);

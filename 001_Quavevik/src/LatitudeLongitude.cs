@@ -656,14 +656,24 @@ namespace Quavevik
 
             text = text.TrimEnd(' ');
 
-            string[] textVector = text.Split(' ');
-            int tmpResult;
-            double decimalPart;
+            // Empty parts are dropped, so the minutes are found whether or not a space follows
+            // the degree sign, or there is no sign at all. A part that is not there, such as the
+            // minutes of 34° S, counts as 0.
+            string[] textVector = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int tmpResult = 0;
+            double decimalPart = 0;
 
-            int.TryParse(textVector[0], out tmpResult);
-            double.TryParse(textVector[2], out decimalPart);
+            if (textVector.Length > 0)
+                int.TryParse(textVector[0], out tmpResult);
+            if (textVector.Length > 1)
+                double.TryParse(textVector[1], out decimalPart);
 
-            result = tmpResult + (decimalPart / 60);
+            // A minus sign on the degrees marks the south or west, as the letter does; the
+            // minutes add to the size of the degrees, not to their signed value.
+            if (textVector.Length > 0 && textVector[0].StartsWith("-"))
+                sign = -1;
+
+            result = Math.Abs(tmpResult) + (decimalPart / 60);
             result = result * sign;
         }
 
@@ -718,12 +728,15 @@ namespace Quavevik
                 }
                 else
                 {
-                    minutes = text.Split(DEGREE_SIGN)[1].Split(' ')[1];
+                    // Empty parts are dropped, so a space after the degree sign is optional. A
+                    // part that is not there counts as 0.
+                    string[] parts = text.Split(DEGREE_SIGN)[1].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    minutes = parts.Length > 0 ? parts[0] : "";
 
                     if (text.Contains(SECOND_SIGN.ToString()))
-                        seconds = text.Split(DEGREE_SIGN)[1].Split(' ')[2].Replace(SECOND_SIGN, ' ').Trim();
+                        seconds = (parts.Length > 1 ? parts[1] : "").Replace(SECOND_SIGN, ' ').Trim();
                     else
-                        seconds = text.Split(DEGREE_SIGN)[1].Split(' ')[2].Trim();
+                        seconds = (parts.Length > 1 ? parts[1] : "").Trim();
                 }
             }
             else
@@ -741,12 +754,14 @@ namespace Quavevik
                 }
                 else
                 {
-                    minutes = text.Split(' ')[1];
+                    // A part that is not there, as in 34 20 with no seconds, counts as 0.
+                    string[] parts = text.Split(' ');
+                    minutes = parts.Length > 1 ? parts[1] : "";
 
                     if (text.Contains(SECOND_SIGN.ToString()))
-                        seconds = text.Split(' ')[2].Split(SECOND_SIGN)[0];
+                        seconds = (parts.Length > 2 ? parts[2] : "").Split(SECOND_SIGN)[0];
                     else
-                        seconds = text.Split(' ')[2];
+                        seconds = parts.Length > 2 ? parts[2] : "";
                 }
             }
 
@@ -758,7 +773,11 @@ namespace Quavevik
             double.TryParse(minutes, out min);
             double.TryParse(seconds, out sec);
 
-            result = deg + (min + sec / 60) / 60;
+            // A minus sign on the degrees marks the south or west, as the letter does.
+            if (degree.Trim().StartsWith("-"))
+                sign = -1;
+
+            result = Math.Abs(deg) + (min + sec / 60) / 60;
             result = result * sign;
         }
     }
