@@ -62,7 +62,11 @@ namespace Tests
             TestSupport.Call(this.form, "toolStripMenuItemChart_Click", item, EventArgs.Empty);
         }
 
-        private List<string> OpenBlankChart(string width, string height, string eastingAfter = null, string bandAfter = null)
+        /// <summary>
+        /// Import/Create Chart with the size typed, then Use Blank; after acts on the dialog
+        /// before OK is pressed.
+        /// </summary>
+        private List<string> OpenBlankChart(string width, string height, Action<Form> after = null)
         {
             return TestSupport.AnsweringDialogs(DialogResult.OK, () => TestSupport.Call(this.form, "toolStripMenuItemOpenChart_Click", null, null), dialog =>
             {
@@ -72,17 +76,20 @@ namespace Tests
                     TestSupport.Field<TextBox>(dialog, "textBoxChartHeight").Text = height;
                     TestSupport.Call(dialog, "buttonBlankChart_Click", null, null);
                     this.previewCorner = ((Bitmap)TestSupport.Field<PictureBox>(dialog, "pictureBoxChart").Image).GetPixel(0, 0);
-                    CoordinateInput origin = TestSupport.Field<CoordinateInput>(dialog, "coordinateInputChart");
-                    if (eastingAfter != null)
+                    if (after != null)
                     {
-                        TestSupport.Field<TextBox>(origin, "textBoxEasting").Text = eastingAfter;
-                    }
-                    if (bandAfter != null)
-                    {
-                        TestSupport.Field<ComboBox>(origin, "comboBoxParallel").SelectedItem = bandAfter;
+                        after(dialog);
                     }
                 }
             });
+        }
+
+        /// <summary>
+        /// A control of the dialog's point of origin input.
+        /// </summary>
+        private static T Origin<T>(Form dialog, string name)
+        {
+            return TestSupport.Field<T>(TestSupport.Field<CoordinateInput>(dialog, "coordinateInputChart"), name);
         }
 
         [Fact]
@@ -112,10 +119,18 @@ namespace Tests
         public void BlankChartIsMadeFromTheTypedSizeAndInvalidInputIsRefused()
         {
             // The band picked in the list after the boxes are filled is taken; the white blank
-            // shows in the preview.
-            this.OpenBlankChart("2000", "1000", null, "U");
+            // shows in the preview. An easting left empty is filled in, and the chosen ellipsoid
+            // is kept.
+            this.OpenBlankChart("2000", "1000", dialog =>
+            {
+                Origin<ComboBox>(dialog, "comboBoxParallel").SelectedItem = "U";
+                Origin<TextBox>(dialog, "textBoxEasting").Text = "";
+                TestSupport.Field<ComboBox>(dialog, "comboBoxEllipsoid").SelectedIndex = 2;
+            });
             Assert.True(this.panel.ChartData.ChartDataLoaded);
             Assert.Equal("30U", this.panel.ChartData.ChartPointOfOrigin.UTMCoord.Zone.ToString());
+            Assert.Equal(500000, this.panel.ChartData.ChartPointOfOrigin.UTMCoord.Easting, 6);
+            Assert.Equal("GRS80", this.panel.ChartData.ChartPointOfOrigin.Ellipsoid.Name);
             Assert.Equal(Color.White.ToArgb(), this.previewCorner.ToArgb());
             Assert.Equal(2000, this.panel.ChartData.ChartRealSize.ChartWidth, 6);
             Assert.Equal(1000, this.panel.ChartData.ChartRealSize.ChartHeight, 6);
@@ -131,8 +146,29 @@ namespace Tests
             TestSupport.Call(this.form, "toolStripMenuItemZoomReset_Click", null, null);
             Assert.Equal(corner.X, this.panel.Camera.ConvertMouseToWorld(0, 0).X, 3);
 
-            Assert.Contains("Chart Not Created", this.OpenBlankChart("500", "500", "east"));
+            Assert.Contains("Chart Not Created", this.OpenBlankChart("500", "500", dialog => Origin<TextBox>(dialog, "textBoxEasting").Text = "east"));
             Assert.Equal(2000, this.panel.ChartData.ChartRealSize.ChartWidth, 6);
+
+            // A blank made after a chart image with a world file takes the width typed after it.
+            string image = TestSupport.MakeImage(this.folder, "w.png", 20, 10, Color.White, 500000, 6200000, 1);
+            this.OpenBlankChart("2000", "1000", dialog =>
+            {
+                TestSupport.AnsweringDialogs(DialogResult.OK, () => TestSupport.Call(dialog, "ImportChartImage", image));
+                TestSupport.Call(dialog, "buttonBlankChart_Click", null, null);
+                TestSupport.Field<TextBox>(dialog, "textBoxChartWidth").Text = "3000";
+            });
+            Assert.Equal(3000, this.panel.ChartData.ChartRealSize.ChartWidth, 6);
+
+            // Zero whole degrees south stay south; with no system shown, no chart is made.
+            this.panel.CoordSystem = CoordinateSystem.LatitudeLongitudeDecimalMinute;
+            this.OpenBlankChart("2000", "1000", dialog =>
+            {
+                Origin<TextBox>(dialog, "textBoxLatitudeDecimalMinutes").Text = "30";
+                Origin<Button>(dialog, "buttonNS").PerformClick();
+            });
+            Assert.Equal(-0.5, this.panel.ChartData.ChartPointOfOrigin.LatitudeLongitude.Latitude, 9);
+            this.panel.CoordSystem = CoordinateSystem.None;
+            Assert.Contains("Chart Not Created", this.OpenBlankChart("2000", "1000"));
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace Tests
     public class MarkerTests : IDisposable
     {
         private const string MRK =
-            "M1,0,500100,6199900,,V,30,9,10,01/01/2020 10:00:00,4,00000000,FFFFFFFF,00000000,7,Red Flag,first comment,\n" +
+            "M1,0,500100,6199900,,V,30,9,10,21/03/2020 15:30:00,4,00000000,FFFFFFFF,00FF0080,7,Red Flag,first comment,\n" +
             "short,line\n" +
             "M2,0,500200,6199800,,V,30,9,10,01/01/2020 10:00:00,0,zz,FFFFFFFF,00000000,3,,second,\n" +
             "M3,0,500200,6199800,,V,30,9,none,01/01/2020 10:00:00,0,FF0000FF,FFFFFFFF,00000000,3,,no size,\n";
@@ -76,6 +76,8 @@ namespace Tests
             Open(this.form, Path.Combine(this.folder, "m.csv"), CSV);
             Assert.Equal(new[] { "M1", "M2", "C1", "C2" }, this.panel.MarkerList.Select(m => m.MarkerID).ToArray());
             Assert.Equal(500100, this.panel.MarkerList[0].WorkingCoordinates.UTMCoord.Easting);
+            Assert.Equal(new DateTime(2020, 3, 21, 15, 30, 0), this.panel.MarkerList[0].MarkerDateTime);
+            Assert.Equal(Color.FromArgb(0x80, 0, 0xFF, 0).ToArgb(), this.panel.MarkerList[0].FontOuterColor.ToArgb());
             Assert.Equal(Color.Empty, this.panel.MarkerList[1].Color);
             Assert.Equal("30V", this.panel.MarkerList[2].OriginalWorldCoordinates.UTMCoord.Zone.ToString());
             Assert.Equal(56.0, this.panel.MarkerList[3].OriginalWorldCoordinates.LatitudeLongitude.Latitude, 9);
@@ -97,6 +99,22 @@ namespace Tests
         [Fact]
         public void ExportsReadBackAsTheSameMarkers()
         {
+            // Where the decimal separator is a comma, the files are still written and read in
+            // the invariant form.
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                this.ExportAndReadBack();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        private void ExportAndReadBack()
+        {
             Open(this.form, Path.Combine(this.folder, "m.mrk"), MRK);
             Open(this.form, Path.Combine(this.folder, "m.csv"), CSV);
             foreach (string extension in new[] { ".csv", ".mrk" })
@@ -111,6 +129,8 @@ namespace Tests
                     {
                         Assert.Equal(this.panel.MarkerList[i].OriginalWorldCoordinates.UTMCoord.Easting, back[i].OriginalWorldCoordinates.UTMCoord.Easting, 3);
                         Assert.Equal(this.panel.MarkerList[i].OriginalWorldCoordinates.UTMCoord.Northing, back[i].OriginalWorldCoordinates.UTMCoord.Northing, 3);
+                        Assert.Equal(this.panel.MarkerList[i].MarkerDateTime, back[i].MarkerDateTime);
+                        Assert.Equal(extension == ".mrk" ? this.panel.MarkerList[i].FontOuterColor.ToArgb() : Color.Black.ToArgb(), back[i].FontOuterColor.ToArgb());
                     }
                 }
             }

@@ -609,8 +609,10 @@ namespace TalvoRio
             // The blank canvas is as large as the primary screen.
             Bitmap blank = new Bitmap(bounds.Right, bounds.Bottom);
 
-            Graphics g = Graphics.FromImage(blank);
-            g.Clear(Color.White);
+            using (Graphics g = Graphics.FromImage(blank))
+            {
+                g.Clear(Color.White);
+            }
 
             if (!coordinateInputChart.IsValidData())
             {
@@ -620,6 +622,8 @@ namespace TalvoRio
             chartFile = new Tile("");
             chartFile.OriginalImage = blank;
             chartFile.OriginalWorldCoordinates = coordinateInputChart.Coordinates;
+            // The blank has no world file, so the size boxes set its scales again.
+            hasWorldFile = false;
 
             double width;
             // If the width can't be parsed, the scale defaults to 0.1 m per pixel, giving 192 m
@@ -674,12 +678,17 @@ namespace TalvoRio
             }
             else
             {
-                // Invalid entries are populated, then validity is checked a second time.
+                // Invalid entries are populated, then validity is checked a second time. The
+                // chosen ellipsoid replaces the default that populating sets.
                 coordinateInputChart.populateInvalidData();
                 chartFile.OriginalWorldCoordinates = coordinateInputChart.Coordinates;
                 validData = coordinateInputChart.IsValidData() &&
                     double.TryParse(textBoxChartWidth.Text, out test) &&
                     double.TryParse(textBoxChartHeight.Text, out test);
+                if (validData)
+                {
+                    coordinateInputChart.Coordinates.Ellipsoid = GetEllipsoid();
+                }
             }
 
             if (validData)

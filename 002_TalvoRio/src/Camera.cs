@@ -186,7 +186,8 @@ namespace TalvoRio
 		#region not sure
 		public float GetScreenPixelSize()
 		{
-			return horizontalMPerPixel / zoomRatio;
+			// The same scale that drawing and the mouse conversions use.
+			return GetScreenMetersPerPixel() / zoomRatio;
 		}
 		
 		public float GetScreenMetersPerPixel()

@@ -129,6 +129,7 @@ namespace TalvoRio
         /// <param name="ctxt"></param>
         public CoordinateInput(SerializationInfo info, StreamingContext ctxt)
         {
+            InitializeComponent();
             coordinates = (Coordinates)info.GetValue("Coordinates", typeof(Coordinates));
             coordSystem = (CoordinateSystem)info.GetValue("CoordinateSystem", typeof(CoordinateSystem));
             autoResize = (bool)info.GetValue("autoResize", typeof(bool));
@@ -472,9 +473,10 @@ namespace TalvoRio
             // time from a partly filled set.
             textBox_TextChanged(null, null);
             // This must come after the rebuild, because textBox_TextChanged replaces coordinates
-            // with a new object and a value set earlier would be lost. coordinates must be
-            // non-null here; with CoordinateSystem.None nothing is rebuilt.
-            coordinates.Ellipsoid = Quavevik.Ellipsoid.WGS84;
+            // with a new object and a value set earlier would be lost. With CoordinateSystem.None
+            // nothing is rebuilt, and coordinates may still be null.
+            if (coordinates != null)
+                coordinates.Ellipsoid = Quavevik.Ellipsoid.WGS84;
         }
 
         /// <summary>
@@ -657,16 +659,16 @@ namespace TalvoRio
                         isValid &= double.TryParse(textBoxLongitudeDecimalMinutes.Text, out lonDecMin);
                         if (isValid)
                         {
-                            // Only the degrees carry the hemisphere sign; minutes and seconds stay
-                            // positive. For example, 12° 30.5' S gives latDeg -12 with latDecMin
-                            // 30.5.
+                            // The hemisphere sign is applied to the whole position, so it holds
+                            // with zero degrees too. For example, 0° 30.5' S gives -0.50833.
+                            LatitudeLongitude position = new LatitudeLongitude(latDeg, latDecMin, lonDeg, lonDecMin);
                             if (buttonNS.Text.Equals("S"))
-                                latDeg *= -1;
+                                position.Latitude *= -1;
 
                             if (buttonEW.Text.Equals("W"))
-                                lonDeg *= -1;
+                                position.Longitude *= -1;
 
-                            coordinates = new Coordinates(new LatitudeLongitude(latDeg, latDecMin, lonDeg, lonDecMin));
+                            coordinates = new Coordinates(position);
                         }
                         break;
 
@@ -680,13 +682,14 @@ namespace TalvoRio
                         isValid &= double.TryParse(textBoxLongitudeSeconds.Text, out lonSec);
                         if (isValid)
                         {
+                            LatitudeLongitude position = new LatitudeLongitude(latDeg, latMin, latSec, lonDeg, lonMin, lonSec);
                             if (buttonNS.Text.Equals("S"))
-                                latDeg *= -1;
+                                position.Latitude *= -1;
 
                             if (buttonEW.Text.Equals("W"))
-                                lonDeg *= -1;
+                                position.Longitude *= -1;
 
-                            coordinates = new Coordinates(new LatitudeLongitude(latDeg, latMin, latSec, lonDeg, lonMin, lonSec));
+                            coordinates = new Coordinates(position);
                         }
                         break;
                                                 

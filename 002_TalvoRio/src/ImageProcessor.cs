@@ -31,10 +31,11 @@ namespace TalvoRio {
                     graphics.ScaleTransform((float)newSize.Width / input.Width, (float)newSize.Height / input.Height);
 
                     Rectangle rect = new Rectangle(0, 0, input.Width, input.Height);
-                    ImageAttributes add = new ImageAttributes();
-                    add.SetColorKey(transparentColor, transparentColor);
+                    using (ImageAttributes add = new ImageAttributes()) {
+                        add.SetColorKey(transparentColor, transparentColor);
 
-                    graphics.DrawImage(input,rect,0,0,input.Width, input.Height, GraphicsUnit.Pixel, add);
+                        graphics.DrawImage(input,rect,0,0,input.Width, input.Height, GraphicsUnit.Pixel, add);
+                    }
 
                 }
                 return output;
@@ -46,11 +47,11 @@ namespace TalvoRio {
                 } catch (Exception) {
                     Bitmap crossOut = new Bitmap(200, 200);
 
-                    Graphics g = Graphics.FromImage(crossOut);
-                    Pen pen = new Pen(Color.Red, 5);
-
-                    g.DrawLine(pen, new Point(0, 0), new Point(200, 200));
-                    g.DrawLine(pen, new Point(0, 200), new Point(200, 0));
+                    using (Graphics g = Graphics.FromImage(crossOut))
+                    using (Pen pen = new Pen(Color.Red, 5)) {
+                        g.DrawLine(pen, new Point(0, 0), new Point(200, 200));
+                        g.DrawLine(pen, new Point(0, 200), new Point(200, 0));
+                    }
 
                     return crossOut;
                 }
@@ -82,11 +83,11 @@ namespace TalvoRio {
         }
 
         private static Size GetRotatedImageSize(Bitmap bitmap, float angle) {
-            // Work out the bounds.
-            PointF p1 = RotatePoint(-bitmap.Width / 2, -bitmap.Height / 2, angle);
-            PointF p2 = RotatePoint(-bitmap.Width / 2, bitmap.Height / 2, angle);
-            PointF p3 = RotatePoint(bitmap.Width / 2, bitmap.Height / 2, angle);
-            PointF p4 = RotatePoint(bitmap.Width / 2, -bitmap.Height / 2, angle);
+            // Work out the bounds. The halves are not rounded, so an odd side keeps its last pixel.
+            PointF p1 = RotatePoint(-bitmap.Width / 2f, -bitmap.Height / 2f, angle);
+            PointF p2 = RotatePoint(-bitmap.Width / 2f, bitmap.Height / 2f, angle);
+            PointF p3 = RotatePoint(bitmap.Width / 2f, bitmap.Height / 2f, angle);
+            PointF p4 = RotatePoint(bitmap.Width / 2f, -bitmap.Height / 2f, angle);
 
             // Work out the minimun bounds
             float minX = Math.Min(p1.X, Math.Min(p2.X, Math.Min(p3.X, p4.X)));
@@ -149,6 +150,7 @@ namespace TalvoRio {
 
 				imgAttribute.SetColorMatrix(colormatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 				graphics.DrawImage(img, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imgAttribute);
+				imgAttribute.Dispose();
 				graphics.Dispose();   // Releasing all resource used by graphics 
 				return bmp;
 #if !DEBUG

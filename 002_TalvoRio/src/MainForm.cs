@@ -155,16 +155,19 @@ namespace TalvoRio
                             new EventHandler(toolStripMenuItemChart_Click);
                     ++i;
                 }
+                key.Close();
             }
         }
 
         private void toolStripMenuItemChart_Click(object sender, EventArgs e)
         {
             // The chart's registry subkey is named by the clicked item's text.
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(
                 SUBKEY_CHARTS + "\\" +
-                (sender as ToolStripMenuItem).Text);
-            chartPanel.ChartData = new Quavevik.ChartData(key);
+                (sender as ToolStripMenuItem).Text))
+            {
+                chartPanel.ChartData = new Quavevik.ChartData(key);
+            }
             chartPanel.CalcZoomedImage = true;
             // ChartData is built before the bitmap check. It is set back to null when the file is
             // missing, so no half-loaded chart remains.
@@ -677,6 +680,7 @@ namespace TalvoRio
                         chartPanel.CoordSystem = CoordinateSystem.None;
                     }
                 }
+                key.Close();
             }
             // Runs on every path, including a cancelled dialog, so the buttons always match the
             // tile count.
@@ -695,16 +699,17 @@ namespace TalvoRio
                 {
                     // Each line is handed to addMarker together with the source file name, so the
                     // line format is decided there. An IOException ends the import silently.
-                    StreamReader sr = File.OpenText(openFileDialogImportMarker.FileName);
-                    string markerData = "";
-
-                    markerData = sr.ReadLine();
-                    while (markerData != null)
+                    using (StreamReader sr = File.OpenText(openFileDialogImportMarker.FileName))
                     {
-                        chartPanel.addMarker(markerData, openFileDialogImportMarker.FileName);
+                        string markerData = "";
+
                         markerData = sr.ReadLine();
+                        while (markerData != null)
+                        {
+                            chartPanel.addMarker(markerData, openFileDialogImportMarker.FileName);
+                            markerData = sr.ReadLine();
+                        }
                     }
-                    sr.Close();
                     // The marker tools are enabled only when at least one marker exists. Otherwise
                     // they are disabled and markers are hidden.
                     if (chartPanel.MarkerList.Count > 0)
@@ -882,6 +887,7 @@ namespace TalvoRio
                 settings.Save();
                 chartPanel.Invalidate();
             }
+            dialog.Dispose();
         }
         #endregion
 
@@ -2125,7 +2131,7 @@ namespace TalvoRio
             {
                 if (tilesSelectedList != null && tilesSelectedList.Count > 0)
                 {
-                    tilesSelectedList.Remove(e.Item.Index);
+                    tilesSelectedList.Remove(e.Item.Index + 1);
                 }
             }
             chartPanel.Invalidate();

@@ -71,7 +71,8 @@ namespace TalvoRio
         }
         public string MarkerDateTimeAsString()
         {
-            return this.markerDateTime.ToString(DATE_FORMAT);
+            // The invariant culture keeps the '/' and ':' separators that the readers expect.
+            return this.markerDateTime.ToString(DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
         }
         // The shape of the marker
         public MarkerShape ShapeType
@@ -246,9 +247,8 @@ namespace TalvoRio
             Color cresult = Color.Empty;
             try
             {
-                // Alpha is always 255 here; the fourth pair of digits is not used for alpha.
-                int ai = 255;
                 // The pairs are R, G, B and A, the order ColorToHexString writes.
+                int ai = int.Parse(d, System.Globalization.NumberStyles.HexNumber);
                 int aa = int.Parse(a, System.Globalization.NumberStyles.HexNumber);
                 int ab = int.Parse(b, System.Globalization.NumberStyles.HexNumber);
                 int ac = int.Parse(c, System.Globalization.NumberStyles.HexNumber);
@@ -341,9 +341,9 @@ namespace TalvoRio
 
             double easting = 0, northing = 0;
             // A field that does not parse leaves the value at 0, which then counts as
-            // latitude/longitude.
-            double.TryParse(fieldList[1], out easting);
-            double.TryParse(fieldList[2], out northing);
+            // latitude/longitude. The numbers are read in the invariant culture they are written in.
+            double.TryParse(fieldList[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out easting);
+            double.TryParse(fieldList[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out northing);
 
             // Values below 167000 are taken as degrees; larger values can only be UTM metres,
             // since no longitude exceeds 180.
@@ -432,8 +432,8 @@ namespace TalvoRio
             // Set OriginalWorldCoordinates marker
             double easting = 0, northing = 0;
             // Field 1 is skipped; the writer always puts 0 there.
-            double.TryParse(fieldList[2], out easting);
-            double.TryParse(fieldList[3], out northing);
+            double.TryParse(fieldList[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out easting);
+            double.TryParse(fieldList[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out northing);
             // Note: fieldList[4] (hemisphere) is not used
             char parallel = 'a'; char.TryParse(fieldList[5], out parallel);
             byte meridian = 0; byte.TryParse(fieldList[6], out meridian);
@@ -466,7 +466,8 @@ namespace TalvoRio
             // Set fontInnerColor
             m.fontInnerColor = Marker.HexStringToColor(fieldList[12]);
 
-            // Field index 13 is the outer font color, it is not read
+            // Set fontOuterColor
+            m.fontOuterColor = Marker.HexStringToColor(fieldList[13]);
 
             // Set the markerType
             byte markerType; byte.TryParse(fieldList[14], out markerType);
@@ -499,9 +500,9 @@ namespace TalvoRio
             // -1 means no length limit; spaces are kept here.
             xmlWriter.WriteElementString("description", createStringFromList(this.Comment, -1, false));
             xmlWriter.WriteStartElement("Point");
-            // KML lists longitude before latitude, with altitude 0; ToString uses the current
-            // culture, so a comma decimal separator would break the list.
-            xmlWriter.WriteElementString("coordinates", this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString() + "," + this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString() + ",0");
+            // KML lists longitude before latitude, with altitude 0; the invariant culture keeps a
+            // comma decimal separator out of the list.
+            xmlWriter.WriteElementString("coordinates", this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0");
             xmlWriter.WriteEndElement();
             xmlWriter.WriteEndElement();
         }
@@ -509,8 +510,8 @@ namespace TalvoRio
         public void saveToCSVFile(StreamWriter streamWriter)
         {
             streamWriter.WriteLine(this.MarkerID + "," +
-                this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString() + "," +
-                this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString() + "," +
+                this.OriginalWorldCoordinates.LatitudeLongitude.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
+                this.OriginalWorldCoordinates.LatitudeLongitude.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
                 createStringFromList(this.Comment, -1, false) + "," +
                 Convert.ToString((int)this.ShapeType) + "," +
                 this.ImagePath + "," +
@@ -520,8 +521,8 @@ namespace TalvoRio
         public void saveToMRKFile(StreamWriter streamWriter)
         {
             streamWriter.WriteLine(this.MarkerID + ",0," +
-                this.OriginalWorldCoordinates.UTMCoord.Easting + "," +
-                this.OriginalWorldCoordinates.UTMCoord.Northing + ",," +
+                this.OriginalWorldCoordinates.UTMCoord.Easting.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
+                this.OriginalWorldCoordinates.UTMCoord.Northing.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",," +
                 this.OriginalWorldCoordinates.UTMCoord.Zone.ParallelToString() + "," +
                 this.OriginalWorldCoordinates.UTMCoord.Zone.MeridianToString() + "," +
                 ellipsoidCode + "," +
@@ -560,11 +561,11 @@ namespace TalvoRio
 
             //Latitude
             checksumBody += String.Format("{0:00}", Math.Abs(latIntegerPart))
-                + String.Format("{0:00.00000}", Math.Abs(latDecimalPart)) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.NSToString() + ",";
+                + String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:00.00000}", Math.Abs(latDecimalPart)) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.NSToString() + ",";
 
             //Longitude
             checksumBody += String.Format("{0:000}", Math.Abs(lonIntegerPart))
-                + String.Format("{0:00.00000}", Math.Abs(lonDecimalPart)) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.EWToString() + ",";
+                + String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:00.00000}", Math.Abs(lonDecimalPart)) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.EWToString() + ",";
 
             // check if the marker has a comment
             checksumDataTemp = createStringFromList(this.Comment, 12, true);

@@ -257,22 +257,18 @@ namespace TalvoRio
 
         public bool Equals(Tile chTileOther)
         {
-            // This copies another tile's state into this one and always returns true; it does not
-            // compare anything. The two tiles then share the same Bitmap and Coordinates
-            // instances.
-            isQuavevikData = chTileOther.isQuavevikData;
-            workingCoordinates = chTileOther.workingCoordinates;
-            index = chTileOther.index;
-            // The fields are assigned directly, skipping the setters that dispose the old bitmaps.
-            // The bitmaps this tile held before are not disposed here.
-            originalImage = chTileOther.originalImage;
-            workingImage = chTileOther.workingImage;
-            AngleOfRotation = chTileOther.AngleOfRotation;
-            workingImageSize = chTileOther.workingImageSize;
-            showTile = chTileOther.showTile;
-            opacity = chTileOther.opacity;
-            applyTransparency = chTileOther.applyTransparency;
-            return true;
+            // Compares the other tile's state with this one's and changes neither. The Bitmap and
+            // Coordinates fields are equal only when both tiles hold the same instances.
+            return isQuavevikData == chTileOther.isQuavevikData
+                && workingCoordinates == chTileOther.workingCoordinates
+                && index == chTileOther.index
+                && originalImage == chTileOther.originalImage
+                && workingImage == chTileOther.workingImage
+                && AngleOfRotation == chTileOther.AngleOfRotation
+                && workingImageSize == chTileOther.workingImageSize
+                && showTile == chTileOther.showTile
+                && opacity == chTileOther.opacity
+                && applyTransparency == chTileOther.applyTransparency;
         }
 
         #region ISerializable Members
@@ -770,12 +766,13 @@ namespace TalvoRio
                 return false;
             }
 
-            // The image is decoded again only to get its dimensions. This bitmap is never
-            // disposed.
+            // The image is decoded again only to get its dimensions, and disposed once they are
+            // read.
             Image image = LoadBitmap(tilePath);
             if (image != null)
             {
                 int pixels = image.Width * image.Height;
+                image.Dispose();
                 // A value is derived from the pixel count and compared with bytes in the file.
                 // Example: a 1330 x 1000 image gives skip 10000 = 0x2710, so Byte2 = 0x10 and
                 // Byte1 = 0x27, low byte first. Only the low 16 bits of skip are compared.
@@ -1628,8 +1625,10 @@ namespace TalvoRio
             float size = GetHandleSize() / 2;            // Make visibility of handles relative to tile size
 
             float penWidth = size * 0.1f;
-            Pen redPen = new Pen(Color.Red, penWidth);
-            gfx.DrawLines(redPen, ResizeHandles.ToArray());
+            using (Pen redPen = new Pen(Color.Red, penWidth))
+            {
+                gfx.DrawLines(redPen, ResizeHandles.ToArray());
+            }
 
             foreach (PointF pt in ResizeHandles)
             {
@@ -1671,51 +1670,63 @@ namespace TalvoRio
 
             Color semiTrans = Color.FromArgb(75, (int)chart.HandleColour.R, (int)chart.HandleColour.G, (int)chart.HandleColour.B);
 
-            // -------------- Draw angle of rotate handle --------------------
-            Quavevik.PointD handleLocation = GetRotationHandle();
-            PointF handlePoint = new PointF((float)handleLocation.X, (float)handleLocation.Y);
+            // The brush and pens are released once the handles are drawn.
+            using (SolidBrush semiTransBrush = new SolidBrush(semiTrans))
+            using (Pen semiTransPen = new Pen(semiTransBrush, size * 0.1f))
+            using (Pen blackPen = new Pen(System.Drawing.Color.Black, size * 0.1f))
+            {
+                // -------------- Draw angle of rotate handle --------------------
+                Quavevik.PointD handleLocation = GetRotationHandle();
+                PointF handlePoint = new PointF((float)handleLocation.X, (float)handleLocation.Y);
 
-            float length = (float)Math.Sqrt(handlePoint.X * handlePoint.X + handlePoint.Y * handlePoint.Y);
-            if (length == 0)
-                length = 1;
+                float length = (float)Math.Sqrt(handlePoint.X * handlePoint.X + handlePoint.Y * handlePoint.Y);
+                if (length == 0)
+                    length = 1;
 
-            float vX = handlePoint.X / length;
-            float vY = handlePoint.Y / length;
+                float vX = handlePoint.X / length;
+                float vY = handlePoint.Y / length;
 
-            PointF start = new PointF(vX * centerEllpSize.Width * 0.5f, vY * centerEllpSize.Height * 0.5f);
-            // The connector runs from the edge of the centre circle to the edge of the rotation
-            // circle, not from centre to centre.
-            PointF end = new PointF(handlePoint.X - (vX * ellpSize.Width * 0.5f), handlePoint.Y - (vY * ellpSize.Height * 0.5f));
-            gfx.DrawLine(new Pen(new SolidBrush(semiTrans), size * 0.1f), start, end);
+                PointF start = new PointF(vX * centerEllpSize.Width * 0.5f, vY * centerEllpSize.Height * 0.5f);
+                // The connector runs from the edge of the centre circle to the edge of the rotation
+                // circle, not from centre to centre.
+                PointF end = new PointF(handlePoint.X - (vX * ellpSize.Width * 0.5f), handlePoint.Y - (vY * ellpSize.Height * 0.5f));
+                gfx.DrawLine(semiTransPen, start, end);
 
-            handlePoint.X -= (ellpSize.Width / 2);
-            handlePoint.Y -= (ellpSize.Height / 2);
+                handlePoint.X -= (ellpSize.Width / 2);
+                handlePoint.Y -= (ellpSize.Height / 2);
 
-            gfx.FillEllipse(new SolidBrush(semiTrans), new RectangleF(handlePoint, ellpSize));
+                gfx.FillEllipse(semiTransBrush, new RectangleF(handlePoint, ellpSize));
 
-            gfx.DrawEllipse(new Pen(new SolidBrush(System.Drawing.Color.Black), size * 0.1f), new RectangleF(handlePoint, ellpSize));
+                gfx.DrawEllipse(blackPen, new RectangleF(handlePoint, ellpSize));
 
-            // ------------- Draw center handle -------------------------
-            PointF point = new PointF(-centerEllpSize.Width / 2, -centerEllpSize.Height / 2);
+                // ------------- Draw center handle -------------------------
+                PointF point = new PointF(-centerEllpSize.Width / 2, -centerEllpSize.Height / 2);
 
-            gfx.FillEllipse(new SolidBrush(semiTrans), new RectangleF(point, centerEllpSize));
+                gfx.FillEllipse(semiTransBrush, new RectangleF(point, centerEllpSize));
 
-            gfx.DrawEllipse(new Pen(new SolidBrush(System.Drawing.Color.Black), size * 0.1f), new RectangleF(point, centerEllpSize));
+                gfx.DrawEllipse(blackPen, new RectangleF(point, centerEllpSize));
+            }
 
             // ------------- Draw text in center handle -------------------------
             try
             {
                 gfx.ScaleTransform(1, inversionScale);  // Deal with negative scales. (Flip Vertically)
 
-                StringFormat drawFormat = new StringFormat();
-                drawFormat.Alignment = StringAlignment.Center;
-                drawFormat.LineAlignment = StringAlignment.Center;
+                using (StringFormat drawFormat = new StringFormat())
+                {
+                    drawFormat.Alignment = StringAlignment.Center;
+                    drawFormat.LineAlignment = StringAlignment.Center;
 
-                // A smaller font is used for two-digit indices so they fit inside the centre
-                // circle.
-                float fontSize = centerEllpSize.Height * (Index >= 10 ? 0.5f : 0.6f);
+                    // A smaller font is used for two-digit indices so they fit inside the centre
+                    // circle.
+                    float fontSize = centerEllpSize.Height * (Index >= 10 ? 0.5f : 0.6f);
 
-                gfx.DrawString(Index.ToString(), new System.Drawing.Font("Microsoft Sans Serif", fontSize), new SolidBrush(chart.HandleTextColour), new PointF(0, 0), drawFormat);
+                    using (System.Drawing.Font font = new System.Drawing.Font("Microsoft Sans Serif", fontSize))
+                    using (SolidBrush textBrush = new SolidBrush(chart.HandleTextColour))
+                    {
+                        gfx.DrawString(Index.ToString(), font, textBrush, new PointF(0, 0), drawFormat);
+                    }
+                }
             }
             catch (Exception)
             { 
