@@ -163,6 +163,7 @@ namespace TalvoRio {
 				g.DrawLine(pen, new Point(0, 0), new Point(200, 200));
 				g.DrawLine(pen, new Point(0, 200), new Point(200, 0));
 
+				pen.Dispose();
 				g.Dispose();   // Releasing all resource used by graphics 
 
 				return crossOut;

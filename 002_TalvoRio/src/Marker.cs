@@ -198,25 +198,34 @@ namespace TalvoRio
                     // A pointSize of zero or less makes the Bitmap constructor throw, so drawn
                     // shapes need a positive size.
                     this.OriginalImage = new Bitmap(this.pointSize, this.pointSize);
-                    Graphics gCircle = Graphics.FromImage(this.OriginalImage);
-                    gCircle.FillEllipse(new SolidBrush(this.color), 0, 0, this.pointSize, this.pointSize);
+                    using (Graphics gCircle = Graphics.FromImage(this.OriginalImage))
+                    using (SolidBrush brush = new SolidBrush(this.color))
+                    {
+                        gCircle.FillEllipse(brush, 0, 0, this.pointSize, this.pointSize);
+                    }
                     break;
                 case MarkerShape.msPoint_Square:
                     this.OriginalImage = new Bitmap(this.pointSize, this.pointSize);
-                    Graphics gSquare = Graphics.FromImage(this.OriginalImage);
-                    gSquare.FillRectangle(new SolidBrush(this.color), 0, 0, this.pointSize, this.pointSize);
+                    using (Graphics gSquare = Graphics.FromImage(this.OriginalImage))
+                    using (SolidBrush brush = new SolidBrush(this.color))
+                    {
+                        gSquare.FillRectangle(brush, 0, 0, this.pointSize, this.pointSize);
+                    }
                     break;
                 case MarkerShape.msPoint_Triangle:
                     this.OriginalImage = new Bitmap(this.pointSize, this.pointSize);
-                    Graphics gTriangle = Graphics.FromImage(this.OriginalImage);
-                    // This drawing method is used, as pngs should be supported
-                    PointF[] marerPoints = new PointF[3];
-                    // Integer division puts the apex at the left pixel for odd sizes, e.g. size 11
-                    // gives x = 5.
-                    marerPoints[0] = new PointF(this.pointSize / 2, 0);
-                    marerPoints[1] = new PointF(this.pointSize, this.pointSize);
-                    marerPoints[2] = new PointF(0, this.pointSize);
-                    gTriangle.FillPolygon(new SolidBrush(this.color), marerPoints);
+                    using (Graphics gTriangle = Graphics.FromImage(this.OriginalImage))
+                    using (SolidBrush brush = new SolidBrush(this.color))
+                    {
+                        // This drawing method is used, as pngs should be supported
+                        PointF[] marerPoints = new PointF[3];
+                        // Integer division puts the apex at the left pixel for odd sizes, e.g.
+                        // size 11 gives x = 5.
+                        marerPoints[0] = new PointF(this.pointSize / 2, 0);
+                        marerPoints[1] = new PointF(this.pointSize, this.pointSize);
+                        marerPoints[2] = new PointF(0, this.pointSize);
+                        gTriangle.FillPolygon(brush, marerPoints);
+                    }
                     break;
                 // Rewriting shape and imagePath keeps later saves consistent with the flag image
                 // that is actually shown.

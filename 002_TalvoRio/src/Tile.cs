@@ -532,8 +532,8 @@ namespace TalvoRio
                     p2 = pointD1;
                 }
 
-                // USING LONG'S TO AVOID INTEGER OVERFLOW
-                if ((pointD2.X < point.X == point.X <= pointD1.X) && ((long)point.Y - (long)p1.Y) * (long)(p2.X - p1.X) < ((long)p2.Y - (long)p1.Y) * (long)(point.X - p1.X))
+                // The products are taken in double, so fractional world units are not cut off.
+                if ((pointD2.X < point.X == point.X <= pointD1.X) && (point.Y - p1.Y) * (p2.X - p1.X) < (p2.Y - p1.Y) * (point.X - p1.X))
                 {
                     inside = !inside;
                 }
@@ -662,12 +662,11 @@ namespace TalvoRio
                 if (bmp.Width > stripWidth && bmp.Height > stripWidth)
                 {
                     RemoveSeanetProCyan2(bmp, 0, 0, bmp.Width, stripWidth);
-                    // The bottom and right strips start at size - stripWidth - 1. They cover
-                    // stripWidth pixels ending one short of the last row or column, which stays in
-                    // range.
-                    RemoveSeanetProCyan2(bmp, 0, bmp.Height - stripWidth - 1, bmp.Width, stripWidth);
+                    // The bottom and right strips start at size - stripWidth, so they cover
+                    // stripWidth pixels up to and including the last row or column.
+                    RemoveSeanetProCyan2(bmp, 0, bmp.Height - stripWidth, bmp.Width, stripWidth);
                     RemoveSeanetProCyan2(bmp, 0, 0, stripWidth, bmp.Height);
-                    RemoveSeanetProCyan2(bmp, bmp.Width - stripWidth - 1, 0, stripWidth, bmp.Height);
+                    RemoveSeanetProCyan2(bmp, bmp.Width - stripWidth, 0, stripWidth, bmp.Height);
                 }
             }
             else
@@ -745,9 +744,9 @@ namespace TalvoRio
 
         private bool findByteInArray(byte[] array, Byte byte1, Byte byte2, Byte byte3, Byte byte4)
         {
-            // The loop stops at Length - 4, so a match starting in the last four bytes is not
-            // found. An array of four bytes or fewer always gives false.
-            for (int i = 0; i < (array.Length - 4); i++)
+            // The last start tried is Length - 4, so a match in the last four bytes is found. An
+            // array of fewer than four bytes always gives false.
+            for (int i = 0; i <= (array.Length - 4); i++)
             {
                 if (array[i] == byte1 && array[i + 1] == byte2 && array[i + 2] == byte3 && array[i + 3] == byte4)
                 {
