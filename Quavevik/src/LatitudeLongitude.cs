@@ -660,20 +660,20 @@ namespace Quavevik
             // the degree sign, or there is no sign at all. A part that is not there, such as the
             // minutes of 34° S, counts as 0.
             string[] textVector = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            int tmpResult = 0;
-            double decimalPart = 0;
+            int degrees = 0;
+            double minutes = 0;
 
             if (textVector.Length > 0)
-                int.TryParse(textVector[0], out tmpResult);
+                int.TryParse(textVector[0], out degrees);
             if (textVector.Length > 1)
-                double.TryParse(textVector[1], out decimalPart);
+                double.TryParse(textVector[1], out minutes);
 
             // A minus sign on the degrees marks the south or west, as the letter does; the
             // minutes add to the size of the degrees, not to their signed value.
             if (textVector.Length > 0 && textVector[0].StartsWith("-"))
                 sign = -1;
 
-            result = Math.Abs(tmpResult) + (decimalPart / 60);
+            result = Math.Abs(degrees) + (minutes / 60);
             result = result * sign;
         }
 
