@@ -37,18 +37,18 @@ namespace TalvoRio
             this.toolStripMenuItemOpenChart = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemOpenSeanetChart = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemResetChart = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorProject = new System.Windows.Forms.ToolStripSeparator();
             this.exportImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveProjectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveProjectAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.loadProjectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorExit = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemView = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemZoomIn = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemZoomReset = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemZoomOut = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorViewHide = new System.Windows.Forms.ToolStripSeparator();
             this.mouseCoordinatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.coordinateSystemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tileListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -59,7 +59,7 @@ namespace TalvoRio
             this.toolStripMenuItemResetAllTile = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemResizeTile = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemAddTile = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorMosaic = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItemCreateMosaic = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemSaveMosaic = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -101,17 +101,17 @@ namespace TalvoRio
             this.toolStripButtonZoomIn = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonZoomReset = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonZoomOut = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparatorViewHide = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonCoordinates = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonCoordinateSystem = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonTileList = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonShowChart = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparatorMarker = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonSelectChartArea = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonShowMarker = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonMoveMarker = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparatorTools = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonPointerTool = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonEraseTool = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonEraseArea = new System.Windows.Forms.ToolStripButton();
@@ -121,8 +121,8 @@ namespace TalvoRio
             this.moveTileUpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.moveTileDownToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sendTileToBackToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorSelectedTiles = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuSeparatorReload = new System.Windows.Forms.ToolStripSeparator();
             this.deleteTileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveTileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resetTileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -130,7 +130,7 @@ namespace TalvoRio
             this.toolStripListView = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonUp = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonDown = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparatorSelectedTiles = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonDelete = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonSaveTile = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonResetSelectedTile = new System.Windows.Forms.ToolStripButton();
@@ -160,7 +160,7 @@ namespace TalvoRio
             // 
             // mainDocker
             // 
-            this.mainDocker.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(118)))), ((int)(((byte)(118)))), ((int)(((byte)(118)))));
+            this.mainDocker.BackColor = System.Drawing.Color.FromArgb(118, 118, 118);
             this.mainDocker.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mainDocker.Location = new System.Drawing.Point(100, 100);
             this.mainDocker.Name = "mainDocker";
@@ -175,8 +175,8 @@ namespace TalvoRio
             this.tileListForm.TopLevel = false;
             this.tileListForm.Controls.Add(this.toolStripListView);
             this.tileListForm.Controls.Add(this.listViewTileNodes);
-            tileListDockableInfo = this.mainDocker.Add(this.tileListForm, (Crom.Controls.Docking.zAllowedDock)8, TILE_LIST_FORM_ID);
-            this.mainDocker.DockForm(tileListDockableInfo, System.Windows.Forms.DockStyle.Right, (Crom.Controls.Docking.zDockMode)2);
+            tileListDockableInfo = this.mainDocker.Add(this.tileListForm, Crom.Controls.Docking.zAllowedDock.Right, TILE_LIST_FORM_ID);
+            this.mainDocker.DockForm(tileListDockableInfo, System.Windows.Forms.DockStyle.Right, Crom.Controls.Docking.zDockMode.Inner);
             this.mainDocker.SetAutoHide(tileListDockableInfo, bAutoHideTileList);
 
             // 
@@ -211,13 +211,13 @@ namespace TalvoRio
             this.filesToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItemOpenChart,
             this.toolStripMenuItemOpenSeanetChart,
-            this.toolStripMenuSeparator1,
+            this.toolStripMenuSeparatorProject,
             this.exportImageToolStripMenuItem,
             this.saveProjectToolStripMenuItem,
             this.saveProjectAsToolStripMenuItem,
             this.loadProjectToolStripMenuItem,
             this.toolStripMenuItemResetChart,
-            this.toolStripMenuSeparator2,
+            this.toolStripMenuSeparatorExit,
             this.exitToolStripMenuItem});
             this.filesToolStripMenuItem.Name = "filesToolStripMenuItem";
             this.filesToolStripMenuItem.Size = new System.Drawing.Size(42, 20);
@@ -230,7 +230,7 @@ namespace TalvoRio
             this.toolStripMenuItemOpenChart.Text = "Import/Create &Chart...";
             this.toolStripMenuItemOpenChart.Click += new System.EventHandler(this.toolStripMenuItemOpenChart_Click);
             this.toolStripMenuItemOpenChart.ShowShortcutKeys = true;
-            this.toolStripMenuItemOpenChart.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.N | System.Windows.Forms.Keys.Control));
+            this.toolStripMenuItemOpenChart.ShortcutKeys = System.Windows.Forms.Keys.N | System.Windows.Forms.Keys.Control;
            
             // 
             // toolStripMenuItemOpenSeanetChart
@@ -247,10 +247,10 @@ namespace TalvoRio
             this.toolStripMenuItemResetChart.Text = "Clear Project";
             this.toolStripMenuItemResetChart.Click += new System.EventHandler(this.toolStripMenuItemResetChart_Click);
             // 
-            // toolStripMenuSeparator1
+            // toolStripMenuSeparatorProject
             // 
-            this.toolStripMenuSeparator1.Name = "toolStripMenuSeparator1";
-            this.toolStripMenuSeparator1.Size = new System.Drawing.Size(178, 6);
+            this.toolStripMenuSeparatorProject.Name = "toolStripMenuSeparatorProject";
+            this.toolStripMenuSeparatorProject.Size = new System.Drawing.Size(178, 6);
             // 
             // exportImageToolStripMenuItem
             // 
@@ -266,7 +266,7 @@ namespace TalvoRio
             this.saveProjectToolStripMenuItem.Text = "Save Project...";
             this.saveProjectToolStripMenuItem.Click += new System.EventHandler(this.clickSaveProject);
             this.saveProjectToolStripMenuItem.ShowShortcutKeys = true;
-            this.saveProjectToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Control));
+            this.saveProjectToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Control;
            
             // 
             // saveProjectAsToolStripMenuItem
@@ -276,7 +276,7 @@ namespace TalvoRio
             this.saveProjectAsToolStripMenuItem.Text = "Save Project As...";
             this.saveProjectAsToolStripMenuItem.Click += new System.EventHandler(this.clickSaveProjectAs);
             this.saveProjectAsToolStripMenuItem.ShowShortcutKeys = true;
-            this.saveProjectAsToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control));
+            this.saveProjectAsToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control;
 
             // 
             // loadProjectToolStripMenuItem
@@ -286,13 +286,13 @@ namespace TalvoRio
             this.loadProjectToolStripMenuItem.Text = "Load Project...";
             this.loadProjectToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItemLoadProject_Click);
             this.loadProjectToolStripMenuItem.ShowShortcutKeys = true;
-            this.loadProjectToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.O | System.Windows.Forms.Keys.Control));
+            this.loadProjectToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.O | System.Windows.Forms.Keys.Control;
            
             // 
-            // toolStripMenuSeparator2
+            // toolStripMenuSeparatorExit
             // 
-            this.toolStripMenuSeparator2.Name = "toolStripMenuSeparator2";
-            this.toolStripMenuSeparator2.Size = new System.Drawing.Size(178, 6);
+            this.toolStripMenuSeparatorExit.Name = "toolStripMenuSeparatorExit";
+            this.toolStripMenuSeparatorExit.Size = new System.Drawing.Size(178, 6);
             // 
             // exitToolStripMenuItem
             // 
@@ -307,7 +307,7 @@ namespace TalvoRio
             this.toolStripMenuItemZoomIn,
             this.toolStripMenuItemZoomReset,
             this.toolStripMenuItemZoomOut,
-            this.toolStripMenuSeparator10,
+            this.toolStripMenuSeparatorViewHide,
             this.mouseCoordinatesToolStripMenuItem,
             this.coordinateSystemToolStripMenuItem,
             this.tileListToolStripMenuItem,
@@ -341,10 +341,10 @@ namespace TalvoRio
             this.toolStripMenuItemZoomOut.Click += new System.EventHandler(this.toolStripMenuItemZoomOut_Click);
             this.toolStripMenuItemZoomOut.Enabled = false;
             // 
-            // toolStripMenuSeparator10
+            // toolStripMenuSeparatorViewHide
             // 
-            this.toolStripMenuSeparator10.Name = "toolStripMenuSeparator10";
-            this.toolStripMenuSeparator10.Size = new System.Drawing.Size(174, 6);
+            this.toolStripMenuSeparatorViewHide.Name = "toolStripMenuSeparatorViewHide";
+            this.toolStripMenuSeparatorViewHide.Size = new System.Drawing.Size(174, 6);
             // 
             // mouseCoordinatesToolStripMenuItem
             // 
@@ -388,7 +388,7 @@ namespace TalvoRio
             this.toolStripMenuItemResetAllTile,
             this.toolStripMenuItemResizeTile,
             this.toolStripMenuItemAddTile,
-            this.toolStripSeparator8,
+            this.toolStripMenuSeparatorMosaic,
             this.toolStripMenuItemCreateMosaic,
             this.toolStripMenuItemSaveMosaic});
             this.tilesToolStripMenuItem.Name = "tilesToolStripMenuItem";
@@ -437,10 +437,10 @@ namespace TalvoRio
             this.toolStripMenuItemAddTile.Click += new System.EventHandler(this.toolStripButtonAddTile_Click);
             this.toolStripMenuItemAddTile.Enabled = true;
            // 
-            // toolStripSeparator8
+            // toolStripMenuSeparatorMosaic
             // 
-            this.toolStripSeparator8.Name = "toolStripSeparator8";
-            this.toolStripSeparator8.Size = new System.Drawing.Size(182, 6);
+            this.toolStripMenuSeparatorMosaic.Name = "toolStripMenuSeparatorMosaic";
+            this.toolStripMenuSeparatorMosaic.Size = new System.Drawing.Size(182, 6);
            // 
             // toolStripMenuItemCreateMosaic
             // 
@@ -641,16 +641,16 @@ namespace TalvoRio
             this.toolStripButtonZoomIn,
             this.toolStripButtonZoomReset,
             this.toolStripButtonZoomOut,
-            this.toolStripSeparator7,
+            this.toolStripSeparatorMarker,
             this.toolStripButtonShowMarker,
             this.toolStripButtonMoveMarker,
-            this.toolStripSeparator6,
+            this.toolStripSeparatorTools,
             this.toolStripButtonPointerTool,
             this.toolStripButtonEraseTool,
             this.toolStripButtonEraseArea,
             this.toolStripButtonRemoveShadows,
             this.toolStripButtonSelectChartArea,
-            this.toolStripSeparator4,
+            this.toolStripSeparatorViewHide,
             this.toolStripButtonCoordinates,
             this.toolStripButtonCoordinateSystem,
             this.toolStripButtonTileList,
@@ -825,10 +825,10 @@ namespace TalvoRio
             this.toolStripButtonZoomOut.Click += new System.EventHandler(this.toolStripMenuItemZoomOut_Click);
             this.toolStripButtonZoomOut.Enabled = false;
            // 
-            // toolStripSeparator4
+            // toolStripSeparatorViewHide
             // 
-            this.toolStripSeparator4.Name = "toolStripSeparator4";
-            this.toolStripSeparator4.Size = new System.Drawing.Size(6, 39);
+            this.toolStripSeparatorViewHide.Name = "toolStripSeparatorViewHide";
+            this.toolStripSeparatorViewHide.Size = new System.Drawing.Size(6, 39);
             // 
             // toolStripButtonCoordinates
             // 
@@ -887,10 +887,10 @@ namespace TalvoRio
             this.toolStripButtonShowChart.ToolTipText = "View/Hide Chart";
             this.toolStripButtonShowChart.Click += new System.EventHandler(this.toolStripButtonShowChart_Click);
             // 
-            // toolStripSeparator7
+            // toolStripSeparatorMarker
             // 
-            this.toolStripSeparator7.Name = "toolStripSeparator7";
-            this.toolStripSeparator7.Size = new System.Drawing.Size(6, 39);
+            this.toolStripSeparatorMarker.Name = "toolStripSeparatorMarker";
+            this.toolStripSeparatorMarker.Size = new System.Drawing.Size(6, 39);
            // 
             // toolStripButtonSelectChartArea
             // 
@@ -934,10 +934,10 @@ namespace TalvoRio
             this.toolStripButtonMoveMarker.Text = "Move Marker";
             this.toolStripButtonMoveMarker.Click += new System.EventHandler(this.toolStripButtonMoveMarker_Click);
             // 
-            // toolStripSeparator6
+            // toolStripSeparatorTools
             // 
-            this.toolStripSeparator6.Name = "toolStripSeparator6";
-            this.toolStripSeparator6.Size = new System.Drawing.Size(6, 39);
+            this.toolStripSeparatorTools.Name = "toolStripSeparatorTools";
+            this.toolStripSeparatorTools.Size = new System.Drawing.Size(6, 39);
             // 
             // toolStripButtonPointerTool
             // 
@@ -998,11 +998,11 @@ namespace TalvoRio
             this.moveTileUpToolStripMenuItem,
             this.moveTileDownToolStripMenuItem,
             this.sendTileToBackToolStripMenuItem,
-            this.toolStripMenuSeparator4,
+            this.toolStripMenuSeparatorSelectedTiles,
             this.saveTileToolStripMenuItem,
             this.deleteTileToolStripMenuItem,
             this.resetTileToolStripMenuItem,
-            this.toolStripMenuSeparator5,
+            this.toolStripMenuSeparatorReload,
             this.reloadTileToolStripMenuItem
             });
             this.contextMenuStripTileZOrder.Name = "contextMenuStripTileZOrder";
@@ -1037,15 +1037,15 @@ namespace TalvoRio
             this.sendTileToBackToolStripMenuItem.Text = "Move To Bottom";
             this.sendTileToBackToolStripMenuItem.Click += new System.EventHandler(this.sendTileToBackToolStripMenuItem_Click);
             // 
-            // toolStripMenuSeparator4
+            // toolStripMenuSeparatorSelectedTiles
             // 
-            this.toolStripMenuSeparator4.Name = "toolStripMenuSeparator4";
-            this.toolStripMenuSeparator4.Size = new System.Drawing.Size(155, 6);
+            this.toolStripMenuSeparatorSelectedTiles.Name = "toolStripMenuSeparatorSelectedTiles";
+            this.toolStripMenuSeparatorSelectedTiles.Size = new System.Drawing.Size(155, 6);
             // 
-            // toolStripMenuSeparator5
+            // toolStripMenuSeparatorReload
             // 
-            this.toolStripMenuSeparator5.Name = "toolStripMenuSeparator5";
-            this.toolStripMenuSeparator5.Size = new System.Drawing.Size(155, 6);
+            this.toolStripMenuSeparatorReload.Name = "toolStripMenuSeparatorReload";
+            this.toolStripMenuSeparatorReload.Size = new System.Drawing.Size(155, 6);
             // 
             // deleteTileToolStripMenuItem
             // 
@@ -1085,7 +1085,7 @@ namespace TalvoRio
             this.toolStripListView.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButtonUp,
             this.toolStripButtonDown,
-            this.toolStripSeparator5,
+            this.toolStripSeparatorSelectedTiles,
             this.toolStripButtonSaveTile,
             this.toolStripButtonDelete,
             this.toolStripButtonResetSelectedTile});
@@ -1118,10 +1118,10 @@ namespace TalvoRio
             this.toolStripButtonDown.ToolTipText = "Move Tile Down";
             this.toolStripButtonDown.Click += new System.EventHandler(this.toolStripButtonDown_Click);
             // 
-            // toolStripSeparator5
+            // toolStripSeparatorSelectedTiles
             // 
-            this.toolStripSeparator5.Name = "toolStripSeparator5";
-            this.toolStripSeparator5.Size = new System.Drawing.Size(6, 32);
+            this.toolStripSeparatorSelectedTiles.Name = "toolStripSeparatorSelectedTiles";
+            this.toolStripSeparatorSelectedTiles.Size = new System.Drawing.Size(6, 32);
             // 
             // toolStripButtonDelete
             // 
@@ -1319,7 +1319,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripMenuItem filesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemOpenChart;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemOpenSeanetChart;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparator1;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorProject;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tilesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
@@ -1332,7 +1332,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemZoomIn;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemZoomReset;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemZoomOut;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparator10;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorViewHide;
         private System.Windows.Forms.ToolStripMenuItem mouseCoordinatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem coordinateSystemToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tileListToolStripMenuItem;
@@ -1342,7 +1342,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripMenuItem saveProjectAsToolStripMenuItem;
 
         private System.Windows.Forms.ToolStripMenuItem loadProjectToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparator2;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorExit;
         private System.Windows.Forms.ToolStrip toolStrip;
         private System.Windows.Forms.ToolStripButton toolStripButtonSelectChartArea;
         private System.Windows.Forms.ContextMenuStrip contextMenuStripTileZOrder;
@@ -1357,8 +1357,8 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripButton toolStripButtonZoomIn;
         private System.Windows.Forms.ToolStripButton toolStripButtonZoomReset;
         private System.Windows.Forms.ToolStripButton toolStripButtonZoomOut;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparator4;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparator5;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorSelectedTiles;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorReload;
         private System.Windows.Forms.ToolStripMenuItem deleteTileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemBringTileToFront;
         private System.Windows.Forms.ToolStripMenuItem sendTileToBackToolStripMenuItem;
@@ -1366,7 +1366,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStrip toolStripListView;
         private System.Windows.Forms.ToolStripButton toolStripButtonUp;
         private System.Windows.Forms.ToolStripButton toolStripButtonDown;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorSelectedTiles;
         private System.Windows.Forms.ToolStripButton toolStripButtonDelete;
         private System.Windows.Forms.ToolStripButton toolStripButtonSaveTile;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparatorView;
@@ -1381,7 +1381,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripButton toolStripButtonSaveProject;
 
         private System.Windows.Forms.ToolStripButton toolStripButtonLoadProject;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorViewHide;
         private System.Windows.Forms.ToolStripButton toolStripButtonCoordinates;
         private System.Windows.Forms.ToolStripButton toolStripButtonCoordinateSystem;
         private System.Windows.Forms.ToolStripButton toolStripButtonTileList;
@@ -1398,7 +1398,7 @@ namespace TalvoRio
 
         private System.Windows.Forms.OpenFileDialog openFileDialogChartPanel;
 
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorMarker;
         private System.Windows.Forms.ToolStripButton toolStripButtonShowMarker;
         private System.Windows.Forms.ToolStripButton toolStripButtonMoveMarker;
 
@@ -1426,7 +1426,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripMenuItem saveTileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem resetTileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem reloadTileToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorMosaic;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemCreateMosaic;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemSaveMosaic;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemSelectChartArea;
@@ -1443,7 +1443,7 @@ namespace TalvoRio
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDeleteAllMarkers;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemWPL;
         private System.Windows.Forms.SaveFileDialog saveFileDialogMarker;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorTools;
        
         private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorOptions;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuSeparatorTools;
