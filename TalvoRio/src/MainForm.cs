@@ -245,7 +245,7 @@ namespace TalvoRio
                 bool tilesNotLoaded = false;
                 // One invalid file does not stop the batch. It only sets tilesNotLoaded, and a
                 // single warning is shown at the end.
-                foreach (string fileName in openTileFileDialog.FileNames)
+                foreach (string tileFileName in openTileFileDialog.FileNames)
                 {
                     progressDialog.Step();
                     Tile tile = null;
@@ -256,7 +256,7 @@ namespace TalvoRio
                     {
                         // With no chart loaded, the first valid tile defines the chart. It is read
                         // in a default UTM zone, and its world file and size become the chart's.
-                        tile = new Tile(fileName, new UTMZone());
+                        tile = new Tile(tileFileName, new UTMZone());
                         if (tile.IsValid())
                         {
                             // The chart image becomes a transparent bitmap with the tile's pixel
@@ -309,7 +309,7 @@ namespace TalvoRio
                         {
                             // Once a chart exists, every further tile is read in the chart
                             // origin's UTM zone.
-                            tile = new Tile(fileName, chartPanel.ChartData
+                            tile = new Tile(tileFileName, chartPanel.ChartData
                                 .ChartPointOfOrigin.UTMCoord.Zone);
                         }
                         // Add the tile to the chart panel if it is valid.
@@ -600,7 +600,7 @@ namespace TalvoRio
        /// Saves the project to the current file, or to a temporary
        /// project file if none has been chosen yet.
        /// </summary>
-        private void autoSaveProject_Click()
+        private void AutoSaveProject()
         {
             if (fileName == null)
             {
@@ -638,9 +638,8 @@ namespace TalvoRio
                 if (openFileDialogChartPanel.ShowDialog() == DialogResult.OK)
                 {
                     chartPanel.ChartData = new ChartData(key);
-                    ObjectToSerialize objToDeSerialize = new ObjectToSerialize();
                     Serializer ser = new Serializer();
-                    objToDeSerialize = ser.DeSerializeObject(
+                    ObjectToSerialize objToDeSerialize = ser.DeSerializeObject(
                         openFileDialogChartPanel.FileName);
 
                     fileName = openFileDialogChartPanel.FileName;
@@ -701,9 +700,7 @@ namespace TalvoRio
                     // line format is decided there. An IOException ends the import silently.
                     using (StreamReader sr = File.OpenText(openFileDialogImportMarker.FileName))
                     {
-                        string markerData = "";
-
-                        markerData = sr.ReadLine();
+                        string markerData = sr.ReadLine();
                         while (markerData != null)
                         {
                             chartPanel.addMarker(markerData, openFileDialogImportMarker.FileName);
@@ -1103,8 +1100,8 @@ namespace TalvoRio
             {
                 if (isMouseDown)
                 {
-                    double width = 0;
-                    double height = 0;
+                    double widthChange = 0;
+                    double heightChange = 0;
                     switch (resizeHandleIndex)
                     {
                         case 0:
@@ -1119,17 +1116,17 @@ namespace TalvoRio
                             {
                                 // The drag is doubled, so the size changes by twice the mouse
                                 // travel. Dragging 5 world units gives a width change of 10.
-                                width = (mouseDownPosition.Y - currWorldPosition.Y) * 2;
+                                widthChange = (mouseDownPosition.Y - currWorldPosition.Y) * 2;
                             }
                             else
                             {
-                                width = (mouseDownPosition.X - currWorldPosition.X) * 2;
+                                widthChange = (mouseDownPosition.X - currWorldPosition.X) * 2;
                             }
                             // The height follows the width in the ratio captured at mouse down and
                             // is truncated to whole units. For a 200 by 100 tile, a width change
                             // of 30 gives a height change of 15, and a width change of 25 gives
                             // 12.
-                            height = (int)(width * ((double)currentImageTileSize.Height /
+                            heightChange = (int)(widthChange * ((double)currentImageTileSize.Height /
                                 currentImageTileSize.Width));
                             break;
                         case 4:
@@ -1138,13 +1135,13 @@ namespace TalvoRio
                                 currentTile.AngleOfRotation > 225.0f
                                 && currentTile.AngleOfRotation <= 315.0f)
                             {
-                                width = -(mouseDownPosition.Y - currWorldPosition.Y) * 2;
+                                widthChange = -(mouseDownPosition.Y - currWorldPosition.Y) * 2;
                             }
                             else
                             {
-                                width = -(mouseDownPosition.X - currWorldPosition.X) * 2;
+                                widthChange = -(mouseDownPosition.X - currWorldPosition.X) * 2;
                             }
-                            height = (int)(width * ((double)currentImageTileSize.Height /
+                            heightChange = (int)(widthChange * ((double)currentImageTileSize.Height /
                                 currentImageTileSize.Width));
                             break;
                         // Edge handle: only one dimension changes. Nothing changes until the mouse
@@ -1158,11 +1155,11 @@ namespace TalvoRio
                                     currentTile.AngleOfRotation > 225.0f
                                     && currentTile.AngleOfRotation <= 315.0f)
                                 {
-                                    width = temp;
+                                    widthChange = temp;
                                 }
                                 else
                                 {
-                                    height = temp;
+                                    heightChange = temp;
                                 }
                             }
                             break;
@@ -1175,11 +1172,11 @@ namespace TalvoRio
                                     currentTile.AngleOfRotation > 225.0f
                                     && currentTile.AngleOfRotation <= 315.0f)
                                 {
-                                    width = temp;
+                                    widthChange = temp;
                                 }
                                 else
                                 {
-                                    height = temp;
+                                    heightChange = temp;
                                 }
                             }
                             break;
@@ -1189,13 +1186,13 @@ namespace TalvoRio
                                   currentTile.AngleOfRotation > 225.0f
                                   && currentTile.AngleOfRotation <= 315.0f)
                             {
-                                width = (mouseDownPosition.Y - currWorldPosition.Y) * 2;
+                                widthChange = (mouseDownPosition.Y - currWorldPosition.Y) * 2;
                             }
                             else
                             {
-                                width = -(mouseDownPosition.X - currWorldPosition.X) * 2;
+                                widthChange = -(mouseDownPosition.X - currWorldPosition.X) * 2;
                             }
-                            height = (int)(width * ((double)currentImageTileSize.Height /
+                            heightChange = (int)(widthChange * ((double)currentImageTileSize.Height /
                                 currentImageTileSize.Width));
                             break;
                         case 6:
@@ -1204,13 +1201,13 @@ namespace TalvoRio
                                 currentTile.AngleOfRotation > 225.0f
                                 && currentTile.AngleOfRotation <= 315.0f)
                             {
-                                width = -(mouseDownPosition.Y - currWorldPosition.Y) * 2;
+                                widthChange = -(mouseDownPosition.Y - currWorldPosition.Y) * 2;
                             }
                             else
                             {
-                                width = (mouseDownPosition.X - currWorldPosition.X) * 2;
+                                widthChange = (mouseDownPosition.X - currWorldPosition.X) * 2;
                             }
-                            height = (int)(width * ((double)currentImageTileSize.Height /
+                            heightChange = (int)(widthChange * ((double)currentImageTileSize.Height /
                                 currentImageTileSize.Width));
                             break;
                         // Sideways edge handle. The horizontal drag maps to height instead of
@@ -1224,11 +1221,11 @@ namespace TalvoRio
                                     currentTile.AngleOfRotation > 225.0f
                                     && currentTile.AngleOfRotation <= 315.0f)
                                 {
-                                    height = temp;
+                                    heightChange = temp;
                                 }
                                 else
                                 {
-                                    width = temp;
+                                    widthChange = temp;
                                 }
                             }
                             break;
@@ -1241,11 +1238,11 @@ namespace TalvoRio
                                     currentTile.AngleOfRotation > 225.0f
                                     && currentTile.AngleOfRotation <= 315.0f)
                                 {
-                                    height = temp;
+                                    heightChange = temp;
                                 }
                                 else
                                 {
-                                    width = temp;
+                                    widthChange = temp;
                                 }
                             }
                             break;
@@ -1253,10 +1250,10 @@ namespace TalvoRio
 
                     // The final size is the captured size plus the change. For example, 200 + 30 =
                     // 230 wide and 100 + 15 = 115 high.
-                    double width2 = currentImageTileSize.Width + width;
-                    double height2 = currentImageTileSize.Height + height;
+                    double newWidth = currentImageTileSize.Width + widthChange;
+                    double newHeight = currentImageTileSize.Height + heightChange;
 
-                    currentTile.ResizeTile(width2, height2);
+                    currentTile.ResizeTile(newWidth, newHeight);
                     this.chartPanel.Invalidate();
                     // Update repaints at once, so the tile follows the mouse during the drag
                     // instead of waiting for the next idle paint.
@@ -1279,21 +1276,21 @@ namespace TalvoRio
         {
             if (isMouseDown)
             {
-                SizeF selectionBandWidth = new SizeF((float)(currWorldPosition.X - mouseDownPosition.X),
+                SizeF selectionBandSize = new SizeF((float)(currWorldPosition.X - mouseDownPosition.X),
                     (float)(currWorldPosition.Y - mouseDownPosition.Y));
 
                 PointF corner = new PointF((float)mouseDownPosition.X, (float)mouseDownPosition.Y);
-                if (selectionBandWidth.Width < 0)
+                if (selectionBandSize.Width < 0)
                 {
-                    corner.X += selectionBandWidth.Width;
-                    selectionBandWidth.Width = -selectionBandWidth.Width;
+                    corner.X += selectionBandSize.Width;
+                    selectionBandSize.Width = -selectionBandSize.Width;
                 }
-                if (selectionBandWidth.Height < 0)
+                if (selectionBandSize.Height < 0)
                 {
-                    corner.Y += selectionBandWidth.Height;
-                    selectionBandWidth.Height = -selectionBandWidth.Height;
+                    corner.Y += selectionBandSize.Height;
+                    selectionBandSize.Height = -selectionBandSize.Height;
                 }
-                this.chartPanel.SelectionBand = new RectangleF(corner, selectionBandWidth);
+                this.chartPanel.SelectionBand = new RectangleF(corner, selectionBandSize);
             }
             this.chartPanel.Cursor = this.cursorCrossArea;
         }
@@ -1851,7 +1848,7 @@ namespace TalvoRio
                 }
                 else // no chart file, we will base the name of the image on a tile's name
                 {
-                    Tile tile = (Tile)chartPanel.TileList[0];
+                    Tile tile = chartPanel.TileList[0];
                     saveFileDialogImage.FileName += Path.GetFileName(tile.OriginalImagePath);
                 }
                 saveFileDialogImage.RestoreDirectory = true;
@@ -2045,9 +2042,9 @@ namespace TalvoRio
         }
 
         #region Tile List Updates
-        public void updateListView(bool resetorSelection = false)
+        public void updateListView(bool keepSelection = false)
         {
-            listViewTileNodes.updateListView(resetorSelection);
+            listViewTileNodes.updateListView(keepSelection);
         }
 
         /// <summary>
@@ -2218,7 +2215,7 @@ namespace TalvoRio
             // Every five minutes the project is saved to its file, or to temp.tprj.
             autoSaveTimer = new Timer(components);
             autoSaveTimer.Interval = 5 * 60 * 1000;
-            autoSaveTimer.Tick += (sender, e) => autoSaveProject_Click();
+            autoSaveTimer.Tick += (sender, e) => AutoSaveProject();
             autoSaveTimer.Start();
         }
 
@@ -2232,9 +2229,9 @@ namespace TalvoRio
         {
             Coordinates tileCoord;
 
-            switch ((int)chartPanel.CoordSystem)
+            switch (chartPanel.CoordSystem)
             {
-                case (int)CoordinateSystem.LatitudeLongitudeDecimalDegree:
+                case CoordinateSystem.LatitudeLongitudeDecimalDegree:
                     double lat = 0;
                     double lon = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeDecimalDegree(
@@ -2244,7 +2241,7 @@ namespace TalvoRio
                     tileCoord = new Coordinates(new LatitudeLongitude(lat, lon));
                     break;
 
-                case (int)CoordinateSystem.LatitudeLongitudeDecimalMinute:
+                case CoordinateSystem.LatitudeLongitudeDecimalMinute:
                     double lat2 = 0;
                     double lon2 = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeMinutesDecimalDegree(
@@ -2254,7 +2251,7 @@ namespace TalvoRio
                     tileCoord = new Coordinates(new LatitudeLongitude(lat2, lon2));
                     break;
 
-                case (int)CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
+                case CoordinateSystem.LatitudeLongitudeDegreeMinuteSecond:
                     double lat3 = 0;
                     double lon3 = 0;
                     LatitudeLongitude.StringToLatitudeOrLongitudeDegreeMinutesSeconds(
@@ -2264,7 +2261,7 @@ namespace TalvoRio
                     tileCoord = new Coordinates(new LatitudeLongitude(lat3, lon3));
                     break;
 
-                case (int)CoordinateSystem.UTM:
+                case CoordinateSystem.UTM:
                     double east = 0;
                     double north = 0;
 
@@ -2291,14 +2288,14 @@ namespace TalvoRio
         /// Applies an edit from one tile list cell. Column 1 holds the tile number counted from 1.
         /// Column 2 or 3 is position, 4 is rotation in degrees and 5 is opacity in percent.
         /// </summary>
-        private void parseTileData(ListViewItem item, int editedItem)
+        private void parseTileData(ListViewItem item, int editedColumn)
         {
             int index = 0;
             // int.TryParse leaves 0 on failure, so an unreadable number gives index -1.
             int.TryParse(item.SubItems[1].Text, out index);
             index--;
 
-            switch (editedItem)
+            switch (editedColumn)
             {
                 case 2:
                 case 3:
@@ -2311,7 +2308,7 @@ namespace TalvoRio
                     float angle;
 
                     // An unreadable angle parses as 0 degrees.
-                    float.TryParse(item.SubItems[editedItem].Text, out angle);
+                    float.TryParse(item.SubItems[editedColumn].Text, out angle);
                     chartPanel.TileList[index].AngleOfRotation = angle;
                     chartPanel.RefreshTileList();
                     chartPanel.Invalidate();
@@ -2320,14 +2317,14 @@ namespace TalvoRio
                 case 5:
                     string value;
                     // A trailing percent sign is stripped first, so "75 %" becomes 75.
-                    if (item.SubItems[editedItem].Text.Contains("%"))
+                    if (item.SubItems[editedColumn].Text.Contains("%"))
                     {
-                        value = item.SubItems[editedItem].Text.Replace(
+                        value = item.SubItems[editedColumn].Text.Replace(
                             '%', ' ').Trim();
                     }
                     else
                     {
-                        value = item.SubItems[editedItem].Text;
+                        value = item.SubItems[editedColumn].Text;
                     }
                     float opacity;
                     // An unreadable value parses as 0 and is then raised to the minimum of 10.
@@ -2342,7 +2339,7 @@ namespace TalvoRio
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Information,
                             MessageBoxDefaultButton.Button1);
-                        item.SubItems[editedItem].Text = "100";
+                        item.SubItems[editedColumn].Text = "100";
                     }
                     if (opacity < 10)
                     {
@@ -2352,7 +2349,7 @@ namespace TalvoRio
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Information,
                             MessageBoxDefaultButton.Button1);
-                        item.SubItems[editedItem].Text = "10";
+                        item.SubItems[editedColumn].Text = "10";
                     }
                     chartPanel.TileList[index].Opacity = opacity;
                     chartPanel.RefreshTileList();
