@@ -132,8 +132,8 @@ namespace TalvoRio
 			if ((clientSize.Width != 0) && (clientSize.Height != 0))
 			{
 				//if screen is smaller than the max extent, scale
-				horizontalMPerPixel = Math.Max((float)(Size.Width/clientSize.Width), float.Epsilon);
-				verticalMPerPixel = Math.Max((float)(Size.Height/clientSize.Height), float.Epsilon);
+				horizontalMPerPixel = Math.Max(Size.Width/clientSize.Width, float.Epsilon);
+				verticalMPerPixel = Math.Max(Size.Height/clientSize.Height, float.Epsilon);
 			}
 			else			//camera hasn't heard from the view about one dimension yet
 			{
@@ -174,10 +174,10 @@ namespace TalvoRio
 			{
 				float scale = GetScreenMetersPerPixel ();
 				// Inverse of ConvertMouseToWorld, rounded to the nearest pixel.
-				double width = (x-origin.X + offset.X) * zoomRatio/scale;
-				double height = -(y-origin.Y + offset.Y) * zoomRatio/scale;
+				double xMouse = (x-origin.X + offset.X) * zoomRatio/scale;
+				double yMouse = -(y-origin.Y + offset.Y) * zoomRatio/scale;
 
-				return new Point((int)Math.Round(width), (int)Math.Round(height));
+				return new Point((int)Math.Round(xMouse), (int)Math.Round(yMouse));
 			}
 			else
 				return new Point (0,0);

@@ -31,10 +31,10 @@ namespace TalvoRio {
                     graphics.ScaleTransform((float)newSize.Width / input.Width, (float)newSize.Height / input.Height);
 
                     Rectangle rect = new Rectangle(0, 0, input.Width, input.Height);
-                    using (ImageAttributes add = new ImageAttributes()) {
-                        add.SetColorKey(transparentColor, transparentColor);
+                    using (ImageAttributes attributes = new ImageAttributes()) {
+                        attributes.SetColorKey(transparentColor, transparentColor);
 
-                        graphics.DrawImage(input,rect,0,0,input.Width, input.Height, GraphicsUnit.Pixel, add);
+                        graphics.DrawImage(input,rect,0,0,input.Width, input.Height, GraphicsUnit.Pixel, attributes);
                     }
 
                 }

@@ -410,8 +410,7 @@ namespace TalvoRio
             // tiles.
             if ((0 != theta))
             {
-                double rtheta;
-                rtheta = Quavevik.TrigonometryClass.DegreeToRadian(theta);
+                double rtheta = Quavevik.TrigonometryClass.DegreeToRadian(theta);
                 double sinTheta = Math.Sin(rtheta);
                 double cosTheta = Math.Cos(rtheta);
                 // This is the standard rotation matrix about origin. With positive theta, +X turns
@@ -773,21 +772,21 @@ namespace TalvoRio
                 int pixels = image.Width * image.Height;
                 image.Dispose();
                 // A value is derived from the pixel count and compared with bytes in the file.
-                // Example: a 1330 x 1000 image gives skip 10000 = 0x2710, so Byte2 = 0x10 and
-                // Byte1 = 0x27, low byte first. Only the low 16 bits of skip are compared.
+                // Example: a 1330 x 1000 image gives skip 10000 = 0x2710, so lowByte = 0x10 and
+                // highByte = 0x27, low byte first. Only the low 16 bits of skip are compared.
                 int skip = pixels / 133;
-                byte Byte2 = (byte)(skip & 0xFF);
-                byte Byte1 = (byte)((skip & 0xFF00) >> 8);
+                byte lowByte = (byte)(skip & 0xFF);
+                byte highByte = (byte)((skip & 0xFF00) >> 8);
                 byte[] array = File.ReadAllBytes(tilePath);
                 if (format.Equals(ImageFormat.Bmp))
                 {
                     // Bytes 6 to 9 of a BMP header are checked for 'T', 'I' and then skip, low
                     // byte first.
-                    return (array[6] == (byte)'T' && array[7] == (byte)'I' && array[8] == Byte2 && array[9] == Byte1 ? true : false);
+                    return (array[6] == (byte)'T' && array[7] == (byte)'I' && array[8] == lowByte && array[9] == highByte ? true : false);
                 }
                 else if (format.Equals(ImageFormat.Tiff))
                 {
-                    return findByteInArray(array, (byte)'T', (byte)'I', Byte2, Byte1);
+                    return findByteInArray(array, (byte)'T', (byte)'I', lowByte, highByte);
                 }
             }
             return false;
@@ -900,12 +899,12 @@ namespace TalvoRio
             SizeF sz = GetWorldSize();
  
             float halfWidth = sz.Width / 2;
-            float HalfHeight = sz.Height / 2;
+            float halfHeight = sz.Height / 2;
             PointF origin = new PointF(0, 0);
-            PointF topLeftRotated = RotatePoint(new PointF(-halfWidth, -HalfHeight), origin, AngleOfRotation);
-            PointF botLeftRotated = RotatePoint(new PointF(-halfWidth, HalfHeight), origin, AngleOfRotation);
-            PointF botRightRotated = RotatePoint(new PointF(halfWidth, HalfHeight), origin, AngleOfRotation);
-            PointF topRightRotated = RotatePoint(new PointF(halfWidth, -HalfHeight), origin, AngleOfRotation);
+            PointF topLeftRotated = RotatePoint(new PointF(-halfWidth, -halfHeight), origin, AngleOfRotation);
+            PointF botLeftRotated = RotatePoint(new PointF(-halfWidth, halfHeight), origin, AngleOfRotation);
+            PointF botRightRotated = RotatePoint(new PointF(halfWidth, halfHeight), origin, AngleOfRotation);
+            PointF topRightRotated = RotatePoint(new PointF(halfWidth, -halfHeight), origin, AngleOfRotation);
 
             float minX = Math.Min(topLeftRotated.X, Math.Min(botLeftRotated.X, Math.Min(botRightRotated.X, topRightRotated.X)));
             float maxX = Math.Max(topLeftRotated.X, Math.Max(botLeftRotated.X, Math.Max(botRightRotated.X, topRightRotated.X)));
@@ -917,9 +916,7 @@ namespace TalvoRio
 
             // The rectangle is built with a negative height, for a Y axis that runs opposite to
             // screen Y. Callers must normalise it before using Contains or Intersect.
-            RectangleF boundingBox = new RectangleF((float)WorkingCoordinates.UTMCoord.Easting + halfWidth + minX, (float)WorkingCoordinates.UTMCoord.Northing + HalfHeight - minY, width, -height);
-        
-            return boundingBox;
+            return new RectangleF((float)WorkingCoordinates.UTMCoord.Easting + halfWidth + minX, (float)WorkingCoordinates.UTMCoord.Northing + halfHeight - minY, width, -height);
         }
 
         /// <summary>
@@ -996,7 +993,7 @@ namespace TalvoRio
             // newWidth and newHeight are already positive here, so Math.Abs changes nothing; the
             // early return above drops any resize that would round to zero or flip the sign of a
             // dimension.
-            WorkingImageSize = new Size((int)Math.Abs(newWidth), (int)Math.Abs(newHeight));
+            WorkingImageSize = new Size(Math.Abs(newWidth), Math.Abs(newHeight));
             UpdateWorkingTile();
         }
 
@@ -1170,30 +1167,30 @@ namespace TalvoRio
 
             PointF worldOrigin = GetWorldOrigin();
             PointF tileCentre = GetWorldCentre();
-            PointF unrotatedWorldPoint = new PointF((float)startPoint.X, (float)startPoint.Y);
+            PointF worldPoint = new PointF((float)startPoint.X, (float)startPoint.Y);
             // Turning the point back by the tile angle about the world centre gives its position
             // in the unrotated image frame.
-            PointF tempPoint = RotatePoint(unrotatedWorldPoint, tileCentre, -AngleOfRotation);
-            Point upperLeftTilePoint = new Point((int)Math.Round((tempPoint.X - worldOrigin.X) / xScaleFactor), (int)Math.Round((tempPoint.Y - worldOrigin.Y) / yScaleFactor));
+            PointF unrotatedPoint = RotatePoint(worldPoint, tileCentre, -AngleOfRotation);
+            Point startTilePoint = new Point((int)Math.Round((unrotatedPoint.X - worldOrigin.X) / xScaleFactor), (int)Math.Round((unrotatedPoint.Y - worldOrigin.Y) / yScaleFactor));
             
-            unrotatedWorldPoint = new PointF((float)endPoint.X, (float)endPoint.Y);
-            tempPoint = RotatePoint(unrotatedWorldPoint, tileCentre, -AngleOfRotation);
-            Point bottomRightTilePoint = new Point((int)Math.Round((tempPoint.X - worldOrigin.X) / xScaleFactor), (int)Math.Round((tempPoint.Y - worldOrigin.Y) / yScaleFactor));
+            worldPoint = new PointF((float)endPoint.X, (float)endPoint.Y);
+            unrotatedPoint = RotatePoint(worldPoint, tileCentre, -AngleOfRotation);
+            Point endTilePoint = new Point((int)Math.Round((unrotatedPoint.X - worldOrigin.X) / xScaleFactor), (int)Math.Round((unrotatedPoint.Y - worldOrigin.Y) / yScaleFactor));
 
             int widthOfErasure = 20; // Pixels
             int halfWidthOfErasure = widthOfErasure / 2;
-            int left = Math.Max(0, Math.Min(upperLeftTilePoint.X, bottomRightTilePoint.X) - halfWidthOfErasure);
+            int left = Math.Max(0, Math.Min(startTilePoint.X, endTilePoint.X) - halfWidthOfErasure);
             // The box is widened by the half-width and clipped to the image, so right and bottom
             // can equal the width and height, which are exclusive bounds.
-            int right = Math.Min(OriginalImage.Size.Width, Math.Max(upperLeftTilePoint.X, bottomRightTilePoint.X) + halfWidthOfErasure);
-            int top = Math.Max(0, Math.Min(upperLeftTilePoint.Y, bottomRightTilePoint.Y) - halfWidthOfErasure);
-            int bottom = Math.Min(OriginalImage.Size.Height, Math.Max(upperLeftTilePoint.Y, bottomRightTilePoint.Y) + halfWidthOfErasure);
+            int right = Math.Min(OriginalImage.Size.Width, Math.Max(startTilePoint.X, endTilePoint.X) + halfWidthOfErasure);
+            int top = Math.Max(0, Math.Min(startTilePoint.Y, endTilePoint.Y) - halfWidthOfErasure);
+            int bottom = Math.Min(OriginalImage.Size.Height, Math.Max(startTilePoint.Y, endTilePoint.Y) + halfWidthOfErasure);
             
             // Bounding box
             Rectangle boundingBox = new Rectangle(left, top, right - left, bottom - top);
 
             // Determine erasure area
-            PointF vectorAlong = new PointF(bottomRightTilePoint.X - upperLeftTilePoint.X, bottomRightTilePoint.Y - upperLeftTilePoint.Y);
+            PointF vectorAlong = new PointF(endTilePoint.X - startTilePoint.X, endTilePoint.Y - startTilePoint.Y);
             double length = Math.Sqrt(vectorAlong.X * vectorAlong.X + vectorAlong.Y * vectorAlong.Y);
             // A zero-length stroke uses a unit vector pointing down, so a single click still
             // erases a square of about the brush width.
@@ -1210,13 +1207,13 @@ namespace TalvoRio
             // corners of a box diagonal to the stroke. The ends reach past each endpoint by about
             // halfWidth / sqrt(2) at the corners.
             vectorAlong = RotatePoint(vectorAlong, new PointF(0, 0), 135);
-            polygon[0] = new PointF(upperLeftTilePoint.X + vectorAlong.X, upperLeftTilePoint.Y + vectorAlong.Y);
+            polygon[0] = new PointF(startTilePoint.X + vectorAlong.X, startTilePoint.Y + vectorAlong.Y);
             vectorAlong = RotatePoint(vectorAlong, new PointF(0, 0), 90);
-            polygon[1] = new PointF(upperLeftTilePoint.X + vectorAlong.X, upperLeftTilePoint.Y + vectorAlong.Y);
+            polygon[1] = new PointF(startTilePoint.X + vectorAlong.X, startTilePoint.Y + vectorAlong.Y);
             vectorAlong = RotatePoint(vectorAlong, new PointF(0, 0), 90);
-            polygon[2] = new PointF(bottomRightTilePoint.X + vectorAlong.X, bottomRightTilePoint.Y + vectorAlong.Y);
+            polygon[2] = new PointF(endTilePoint.X + vectorAlong.X, endTilePoint.Y + vectorAlong.Y);
             vectorAlong = RotatePoint(vectorAlong, new PointF(0, 0), 90);
-            polygon[3] = new PointF(bottomRightTilePoint.X + vectorAlong.X, bottomRightTilePoint.Y + vectorAlong.Y);
+            polygon[3] = new PointF(endTilePoint.X + vectorAlong.X, endTilePoint.Y + vectorAlong.Y);
 
             // Fill polygon with transparent color
             ErasePolygonFromImage(OriginalImage, boundingBox, polygon, TransparentColor);
@@ -1238,9 +1235,9 @@ namespace TalvoRio
             PointF tileCentre = GetWorldCentre();
             for (int i = 0; i < polygon.Count; i++)
             {
-                PointF tempPoint = RotatePoint(polygon[i], tileCentre, -AngleOfRotation);
-                imagePolygon[i].X = (float)((tempPoint.X - worldOrigin.X) / xScaleFactor);
-                imagePolygon[i].Y = (float)((tempPoint.Y - worldOrigin.Y) / yScaleFactor);
+                PointF unrotatedPoint = RotatePoint(polygon[i], tileCentre, -AngleOfRotation);
+                imagePolygon[i].X = (float)((unrotatedPoint.X - worldOrigin.X) / xScaleFactor);
+                imagePolygon[i].Y = (float)((unrotatedPoint.Y - worldOrigin.Y) / yScaleFactor);
                 if (imagePolygon[i].X < minPoint.X)
                 {
                     // Truncating toward zero can lose the last partial pixel column or row. The
@@ -1631,7 +1628,7 @@ namespace TalvoRio
 
             foreach (PointF pt in ResizeHandles)
             {
-                PointF boxPoint = new PointF((float)pt.X - size / 2, (float)pt.Y - size / 2);
+                PointF boxPoint = new PointF(pt.X - size / 2, pt.Y - size / 2);
                 RectangleF rect = new RectangleF(boxPoint, new SizeF(size, size));
                 gfx.FillRectangle(Brushes.Red, rect);
             }
@@ -1667,7 +1664,7 @@ namespace TalvoRio
             SizeF ellpSize = new SizeF(size, size);
             SizeF centerEllpSize = new SizeF(size * centreHandleFactor, size * centreHandleFactor);
 
-            Color semiTrans = Color.FromArgb(75, (int)chart.HandleColour.R, (int)chart.HandleColour.G, (int)chart.HandleColour.B);
+            Color semiTrans = Color.FromArgb(75, chart.HandleColour.R, chart.HandleColour.G, chart.HandleColour.B);
 
             // The brush and pens are released once the handles are drawn.
             using (SolidBrush semiTransBrush = new SolidBrush(semiTrans))
