@@ -348,23 +348,14 @@ namespace TalvoRio
 
         private void SetEllipsoidList()
         {
-            Quavevik.Ellipsoid ellipsoid;
-            ellipsoid = Quavevik.Ellipsoid.Clarke1866;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.Clarke1880;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.GRS80;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.International1924;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.OSGB36;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.Sphere;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.WGS72;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
-            ellipsoid = Quavevik.Ellipsoid.WGS84;
-            comboBoxEllipsoid.Items.Add(ellipsoid.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.Clarke1866.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.Clarke1880.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.GRS80.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.International1924.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.OSGB36.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.Sphere.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.WGS72.Name);
+            comboBoxEllipsoid.Items.Add(Quavevik.Ellipsoid.WGS84.Name);
 
             comboBoxEllipsoid.Sorted = true;
             // GetEllipsoid maps the selected index to an ellipsoid by position, so the sorted
@@ -520,10 +511,10 @@ namespace TalvoRio
                 {
                     if (0 != chartFile.OriginalImage.Width)
                     {
-                        float fWidth = (float)chartFile.OriginalImage.Height / chartFile.OriginalImage.Width;
+                        float heightPerWidth = (float)chartFile.OriginalImage.Height / chartFile.OriginalImage.Width;
                         // Rounds to whole metres. The aspect check below may replace this value
                         // with the exact ratio.
-                        chartHeight = (int) Math.Round(chartWidth * fWidth);
+                        chartHeight = (int) Math.Round(chartWidth * heightPerWidth);
                     }
                     else
                     {
@@ -534,11 +525,11 @@ namespace TalvoRio
                 // if at this point the height does not conform to the width, reposition it
                 if (0 != chartFile.OriginalImage.Width)
                 {
-                    double wToHRatio = chartHeight / chartWidth;
+                    double chartRatio = chartHeight / chartWidth;
                     double imageRatio = (double) chartFile.OriginalImage.Height / chartFile.OriginalImage.Width;
                     // Without a world file, any entered height that breaks the image's aspect
                     // ratio is overwritten.
-                    if (wToHRatio != imageRatio)
+                    if (chartRatio != imageRatio)
                     {
                         chartHeight = chartWidth * imageRatio;
                     }

@@ -248,21 +248,21 @@ namespace TalvoRio
             string validColor = ExtractHexDigits(inColor);
             if (validColor.Length != 8) return Color.Empty;
             // Convert the valid string (with alpha) to a Color:
-            string a = validColor.Substring(0, 2);
-            string b = validColor.Substring(2, 2);
-            string c = validColor.Substring(4, 2);
-            string d = validColor.Substring(6, 2);
+            string redHex = validColor.Substring(0, 2);
+            string greenHex = validColor.Substring(2, 2);
+            string blueHex = validColor.Substring(4, 2);
+            string alphaHex = validColor.Substring(6, 2);
 
             Color cresult = Color.Empty;
             try
             {
                 // The pairs are R, G, B and A, the order ColorToHexString writes.
-                int ai = int.Parse(d, System.Globalization.NumberStyles.HexNumber);
-                int aa = int.Parse(a, System.Globalization.NumberStyles.HexNumber);
-                int ab = int.Parse(b, System.Globalization.NumberStyles.HexNumber);
-                int ac = int.Parse(c, System.Globalization.NumberStyles.HexNumber);
+                int alpha = int.Parse(alphaHex, System.Globalization.NumberStyles.HexNumber);
+                int red = int.Parse(redHex, System.Globalization.NumberStyles.HexNumber);
+                int green = int.Parse(greenHex, System.Globalization.NumberStyles.HexNumber);
+                int blue = int.Parse(blueHex, System.Globalization.NumberStyles.HexNumber);
 
-                cresult = Color.FromArgb(ai, aa, ab, ac);
+                cresult = Color.FromArgb(alpha, red, green, blue);
             }
             catch
             {
@@ -276,10 +276,7 @@ namespace TalvoRio
         /// </summary>
         public static string ColorToHexString(Color color)
         {
-            string color_result;
-            byte color_red = color.R;
-            color_result = color_red.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2") + color.A.ToString("X2");
-            return color_result;
+            return color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2") + color.A.ToString("X2");
         }
         public static string ExtractHexDigits(string input)
         {
@@ -382,8 +379,8 @@ namespace TalvoRio
             {
                 // A non-numeric shape field gives 0, a circle; values outside the enum are caught
                 // in SetOriginalImage.
-                int i; int.TryParse(fieldList[4], out i);
-                m.shape = (MarkerShape)i;
+                int shape; int.TryParse(fieldList[4], out shape);
+                m.shape = (MarkerShape)shape;
             }
             else
             {
@@ -490,7 +487,7 @@ namespace TalvoRio
             m.comment = new List<string>();
             // Starts at index 16, so every field from the comment onward becomes a comment line,
             // including the trailing empty one, which createStringFromList later skips.
-            for (int i = NUM_FIELDS - 1; i < fieldList.Count<string>(); ++i)
+            for (int i = NUM_FIELDS - 1; i < fieldList.Length; ++i)
             {
                 m.comment.Add(fieldList[i]);
             }
@@ -537,7 +534,7 @@ namespace TalvoRio
                 ellipsoidCode + "," +
                 PointSize + "," +
                 MarkerDateTimeAsString() + "," +
-                (byte)(int)this.ShapeType + "," +
+                (byte)this.ShapeType + "," +
                 this.GetShapeColorAsString() + "," +
                 ColorToHexString(this.FontInnerColor) + "," +
                 ColorToHexString(this.FontOuterColor) + "," +
@@ -561,7 +558,7 @@ namespace TalvoRio
             int lonIntegerPart = (int)Math.Truncate(this.OriginalWorldCoordinates.LatitudeLongitude.Longitude);
             double lonDecimalPart = (this.OriginalWorldCoordinates.LatitudeLongitude.Longitude - lonIntegerPart) * 60;
             string checksumBody; // all characters between the $ and the checksum separator *
-            string checksumDataTemp; // the marker comment prepared for the sentence
+            string sentenceComment; // the marker comment prepared for the sentence
             byte[] checksumArray;
             byte checksumCalculated;
 
@@ -577,11 +574,11 @@ namespace TalvoRio
                 + String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:00.00000}", Math.Abs(lonDecimalPart)) + "," + this.OriginalWorldCoordinates.LatitudeLongitude.EWToString() + ",";
 
             // check if the marker has a comment
-            checksumDataTemp = createStringFromList(this.Comment, 12, true);
-            if (!checksumDataTemp.Equals(""))
+            sentenceComment = createStringFromList(this.Comment, 12, true);
+            if (!sentenceComment.Equals(""))
             {
                 // add the comment to the sentence
-                checksumBody += checksumDataTemp;
+                checksumBody += sentenceComment;
             }
             else
             {
